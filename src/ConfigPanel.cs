@@ -201,10 +201,48 @@ public class ConfigPanel : MonoBehaviour
 
 	private void GenerateButtons(GameObject parent, bool second)
 	{
+		List<Transform> list = second ? this.secondButtonList : this.firstButtonList;
+		this.smallLanguageButton = this.GenerateButton<CustomLanguageButton>(this.smallLanguageButton, parent, LanguageConfig.CurrentLanguage.ToString(), list);
+		this.fullscreenButton = this.GenerateButton<FullscreenButton>(this.fullscreenButton, parent, "maximize", list);
+		this.helpButton = this.GenerateButton<HelpButton>(this.helpButton, parent, "button-help", list);
+		this.screenshotButton = this.GenerateButton<ScreenShotButton>(this.screenshotButton, parent, "button-screenshot", list);
+		this.musicToggleButton = this.GenerateButton<MusicVolumeSlider>(this.musicToggleButton, parent, "music-on", list);
+		this.soundToggleButton = this.GenerateButton<GenericVolumeSlider>(this.soundToggleButton, parent, "sound-on", list);
+		this.rateGameButton = this.GenerateButton<RateGameButton>(this.rateGameButton, parent, "button-rate", list);
+		this.moreGamesButton = this.GenerateButton<MoreGamesButton>(this.moreGamesButton, parent, "button-more-games", list);
+		this.leaderboardsButton = this.GenerateButton<LeaderboardsButton>(this.leaderboardsButton, parent, "button-leaderboards", list);
+		this.achievementsButton = this.GenerateButton<AchievementsButton>(this.achievementsButton, parent, "button-achievements", list);
+		this.removeAdsButton = this.GenerateButton<RemoveAdsButton>(this.removeAdsButton, parent, "button-remove-ads", list);
+		this.configButton = this.GenerateButton<ConfigButton>(this.configButton, parent, "button-config", list);
+		this.exitButton = this.GenerateButton<ExitButton>(this.exitButton, parent, "button-exit", list);
+		this.facebookGroupButton = this.GenerateButton<FacebookGroupButton>(this.facebookGroupButton, parent, "button-facebook", list);
+		this.okGroupButton = this.GenerateButton<OkGroupButton>(this.okGroupButton, parent, "button-ok", list);
+	}
+
+	/// <summary>
+	/// A button already set is kept. A missing one is generated, named after its script, with the
+	/// script attached after the button components it reads.
+	/// </summary>
+	private T GenerateButton<T>(T button, GameObject parent, string spriteName, List<Transform> list) where T : Component
+	{
+		if (button != null)
+		{
+			return button;
+		}
+		return this.GenerateButton(parent, spriteName, typeof(T).Name, list, true).AddComponent<T>();
 	}
 
 	private void CheckComponents()
 	{
+		List<Transform> list = new List<Transform>(this.firstButtonList);
+		list.AddRange(this.secondButtonList);
+		foreach (Transform item in list)
+		{
+			if (item != null)
+			{
+				this.AddButtonScript(item.gameObject);
+			}
+		}
 	}
 
 	private void AddButtonScript(GameObject buttonGameObject)

@@ -741,6 +741,8 @@ public static class ProgressLogic
     private static void IncreaseStarsCount(LevelConfig level, int leftAmount)
     {
         if (!IsLevelCompleted(level)) return;
+        LevelProgress levelProgress = GetLevelProgress(level.Campaign, level.Index);
+        levelProgress.MaxScores = Mathf.Max(levelProgress.MaxScores, level.GetNeededScoreFor(Mathf.Min(3, GetStars(level) + leftAmount)));
     }
 
     /// <summary>

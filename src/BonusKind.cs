@@ -1,0 +1,8 @@
+public enum BonusKind
+{
+	Daily,
+	Referral,
+	PerDay,
+	OneTime,
+	Vip
+}

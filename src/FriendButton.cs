@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The friend pick button that GuiSettings hands out as its friend pick prefab.
+/// </summary>
+public class FriendButton : MonoBehaviour
+{
+}

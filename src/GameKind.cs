@@ -1,0 +1,7 @@
+public enum GameKind
+{
+	Campaign,
+	Dev,
+	Editor,
+	RandomServerLevel
+}

@@ -1,0 +1,6 @@
+public enum GoldPack
+{
+	Small,
+	Medium,
+	Large
+}

@@ -1,0 +1,10 @@
+public enum MonsterKind
+{
+	None,
+	Goblin,
+	Troll,
+	Scorpion,
+	Mummy,
+	Yeti,
+	Dragon
+}

@@ -1,0 +1,11 @@
+public enum PartnerKind
+{
+	Cheats,
+	Nopay,
+	PlaystoreAndroid,
+	Xiaomi,
+	KakaoUnauthorized,
+	Kakao,
+	Ok,
+	OkAndroid
+}

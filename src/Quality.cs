@@ -1,0 +1,9 @@
+public enum Quality
+{
+	Fastest,
+	Fast,
+	Simple,
+	Good,
+	Beautiful,
+	Fantastic
+}

@@ -1,0 +1,7 @@
+public enum SpellKind
+{
+	AddMoves,
+	Shuffle,
+	Hammer,
+	Lightning
+}

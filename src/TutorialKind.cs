@@ -1,0 +1,7 @@
+public enum TutorialKind
+{
+	Moves,
+	Spells,
+	Stars,
+	Lives
+}

@@ -1,0 +1,6 @@
+public enum UnlockState
+{
+	Locked,
+	RequirementsNotMet,
+	Unlocked
+}

@@ -1,0 +1,5 @@
+public enum VersusImageKind
+{
+	Small,
+	Big
+}

@@ -1,0 +1,7 @@
+public enum WealthType
+{
+	LIVES,
+	RUBIES,
+	PREMIUM,
+	NO_ADS
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.Collider (Unity engine): whether the object takes touches.
+namespace UnityEngine
+{
+	public class Collider : Component
+	{
+		public bool enabled = true;
+	}
+}

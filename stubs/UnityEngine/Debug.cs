@@ -1,0 +1,49 @@
+// Stand-in for UnityEngine.Debug (Unity engine): log lines on standard output, prefixed by their level.
+using System;
+
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		public static void Log(object message)
+		{
+			Debug.Write("Log", message, null);
+		}
+
+		public static void Log(object message, Object context)
+		{
+			Debug.Write("Log", message, context);
+		}
+
+		public static void LogWarning(object message)
+		{
+			Debug.Write("Warning", message, null);
+		}
+
+		public static void LogWarning(object message, Object context)
+		{
+			Debug.Write("Warning", message, context);
+		}
+
+		public static void LogError(object message)
+		{
+			Debug.Write("Error", message, null);
+		}
+
+		public static void LogError(object message, Object context)
+		{
+			Debug.Write("Error", message, context);
+		}
+
+		public static void LogException(Exception exception)
+		{
+			Debug.Write("Exception", exception, null);
+		}
+
+		private static void Write(string level, object message, Object context)
+		{
+			string text = message == null ? "Null" : message.ToString();
+			Console.WriteLine(level + ": " + text + ((object)context != null ? " [" + context.name + "]" : ""));
+		}
+	}
+}

@@ -1,0 +1,9 @@
+// Stand-in for UnityEngine.KeyCode (Unity engine): the keys the game reads (values as in Unity).
+namespace UnityEngine
+{
+	public enum KeyCode
+	{
+		None = 0,
+		Escape = 27
+	}
+}

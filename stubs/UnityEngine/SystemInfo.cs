@@ -1,0 +1,12 @@
+// Stand-in for UnityEngine.SystemInfo (Unity engine): a made-up device id, stable for this machine and user.
+using System;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace UnityEngine
+{
+	public static class SystemInfo
+	{
+		public static string deviceUniqueIdentifier = Convert.ToHexString(SHA1.HashData(Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName))).ToLowerInvariant();
+	}
+}
