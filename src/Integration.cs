@@ -118,7 +118,7 @@ public class Integration : MonoBehaviour
 	/// </summary>
 	public static void ActivateGiftCard(string code)
 	{
-		Server.SendPostRequest(new GiftCardRequest(code), delegate(WWWRequest request)
+		Server.SendPostRequest(Server.WrapRequest(new GiftCardRequest(code)), delegate(WWWRequest request)
 		{
 			GiftCardResponse response = WWWRequestEncoder.DecodeResponse<GiftCardResponse>(request, GiftCardResponse.Deserialize);
 			if (response.success)

@@ -64,10 +64,11 @@ public static class Payments
 	}
 
 	/// <summary>
-	/// The player's id as shown for support.
+	/// The player's id, as shown for support and sent with requests: the server's user id once
+	/// logged in, else the payment service's id.
 	/// </summary>
 	public static string GetClientSystemUid()
 	{
-		return The.paymentService.GetClientIdToDisplay();
+		return (Auth.currentAuth != null) ? Auth.currentAuth.uid : The.paymentService.GetClientIdToDisplay();
 	}
 }

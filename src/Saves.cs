@@ -49,7 +49,7 @@ public static class Saves
 		{
 			return;
 		}
-		Server.SendPostRequest(new SaveProgressRequest(Saves.Serialize(The.progress)), delegate(WWWRequest request)
+		Server.SendPostRequest(Server.WrapRequest(new SaveProgressRequest(Saves.Serialize(The.progress))), delegate(WWWRequest request)
 		{
 			Debug.Log("Progress saved on the server");
 		}, delegate(WWWRequest request)

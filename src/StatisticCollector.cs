@@ -12,7 +12,7 @@ public static class StatisticCollector
 	public static void SupportEvent(string message, bool withProgress)
 	{
 		string progress = (withProgress && The.progress != null) ? Saves.Serialize(The.progress) : null;
-		Server.SendPostRequest(new SupportRequest(message, progress), delegate(WWWRequest request)
+		Server.SendPostRequest(Server.WrapRequest(new SupportRequest(message, progress)), delegate(WWWRequest request)
 		{
 			Debug.Log("Support message sent");
 		}, delegate(WWWRequest request)

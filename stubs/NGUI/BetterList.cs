@@ -37,24 +37,6 @@ public class BetterList<T>
 		this.buffer[this.size++] = item;
 	}
 
-	public bool Remove(T item)
-	{
-		int index = Array.IndexOf(this.buffer, item, 0, this.size);
-		if (index < 0)
-		{
-			return false;
-		}
-		this.size--;
-		Array.Copy(this.buffer, index + 1, this.buffer, index, this.size - index);
-		this.buffer[this.size] = default(T);
-		return true;
-	}
-
-	public void Clear()
-	{
-		this.size = 0;
-	}
-
 	public T[] ToArray()
 	{
 		T[] result = new T[this.size];

@@ -13,15 +13,6 @@ public static class Localization
 
 	private static int mLanguageIndex;
 
-	public static string[] knownLanguages
-	{
-		get
-		{
-			Localization.Load();
-			return Localization.mLanguages;
-		}
-	}
-
 	// Setting a language the table does not hold keeps the current one.
 	public static string language
 	{

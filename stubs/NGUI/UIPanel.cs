@@ -1,10 +1,8 @@
-// Stand-in for NGUI's UIPanel: the container of widgets, with its own alpha and depth; draws nothing.
+// Stand-in for NGUI's UIPanel: the container of widgets, with its own alpha; draws nothing.
 using UnityEngine;
 
 public class UIPanel : UIRect
 {
-	public int depth;
-
 	private float mAlpha = 1f;
 
 	public override float alpha

@@ -1,5 +1,5 @@
 // Stand-in for NGUI's UITweener: the base of tweens. A tween is a component advanced by the frame loop's
-// Update: it eases its factor from 0 to 1 over duration after delay (real time: NGUI tweens ignore timeScale),
+// Update: it eases its factor from 0 to 1 over duration (real time: NGUI tweens ignore timeScale),
 // applies it each frame and at the end disables itself and runs onFinished once with UITweener.current set.
 // BubblingIn/BubblingOut are the game's own overshooting curves.
 using System.Collections.Generic;
@@ -25,15 +25,9 @@ public abstract class UITweener : MonoBehaviour
 
 	public AnimationCurve animationCurve = UITweener.LinearCurve();
 
-	public float delay;
-
 	public float duration = 1f;
 
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
-
-	private bool mStarted;
-
-	private float mStartTime;
 
 	private float mFactor;
 
@@ -58,15 +52,6 @@ public abstract class UITweener : MonoBehaviour
 
 	private void Update()
 	{
-		if (!this.mStarted)
-		{
-			this.mStarted = true;
-			this.mStartTime = Time.unscaledTime + this.delay;
-		}
-		if (Time.unscaledTime < this.mStartTime)
-		{
-			return;
-		}
 		this.mFactor += ((this.duration > 0f) ? (1f / this.duration) : 1000f) * Time.unscaledDeltaTime * this.mDirection;
 		if (this.mFactor >= 1f || this.mFactor <= 0f)
 		{
@@ -168,7 +153,6 @@ public abstract class UITweener : MonoBehaviour
 		{
 			comp = go.AddComponent<T>();
 		}
-		comp.mStarted = false;
 		comp.mFactor = 0f;
 		comp.mDirection = 1f;
 		comp.duration = duration;

@@ -16,8 +16,6 @@ public class UIWidget : UIRect
 		BottomRight
 	}
 
-	public Pivot pivot = Pivot.Center;
-
 	public int width = 100;
 
 	public int height = 100;
