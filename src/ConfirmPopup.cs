@@ -31,6 +31,7 @@ public class ConfirmPopup : IngamePopup {
 			NGUITools.SetActiveSelf(ConfirmButton.gameObject, false);
 			CloseButton.transform.localPosition = new Vector2(0, CloseButton.transform.localPosition.y);
 		} else {
+			NGUITools.SetActiveSelf(ConfirmButton.gameObject, true);
 			ConfirmLabel.text = secondButtonText;
 			this.secondButtonAction = secondButtonAction;
 		}

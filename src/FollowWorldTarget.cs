@@ -11,7 +11,7 @@ public class FollowWorldTarget : MonoBehaviour {
 				// The flag limits activation changes to state transitions instead of repeating
 				// them every frame.
 				if (hidden) {
-					NGUITools.SetActiveSelf(gameObject, true);
+					NGUITools.SetActiveChildren(gameObject, true);
 					hidden = false;
 				}
 				// Projects through the main camera to screen pixels, then back through the GUI
@@ -19,7 +19,7 @@ public class FollowWorldTarget : MonoBehaviour {
 				transform.position = GuiBase.GuiCamera.ScreenToWorldPoint(Camera.main.WorldToScreenPoint(target.position));
 			} else if (!hidden) {
 				hidden = true;
-				NGUITools.SetActiveSelf(gameObject, false);
+				NGUITools.SetActiveChildren(gameObject, false);
 			}
 		}
 	}

@@ -82,10 +82,7 @@ public class KakaoPaymentService : ProxyPaymentService
 
     private void AuthorizationSuccess()
     {
-        string uid = Social.localUser.id;
-
-        Debug.Log("Google play platform authenticated, user: " + uid);
-        this.uid = uid;
+        Debug.Log("Kakao authenticated, user: " + uid);
         AuthRequest request = GetAuthRequest();
 
         StartCoroutine(RequestAuthCoroutine(request));

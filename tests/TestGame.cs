@@ -62,7 +62,7 @@ public static class TestGame
 			}
 			return copy;
 		}
-		if (value is ICollection && value.GetType().IsGenericType)
+		if (value is IEnumerable && value.GetType().IsGenericType)
 		{
 			return Activator.CreateInstance(value.GetType(), value);
 		}

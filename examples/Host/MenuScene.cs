@@ -11,7 +11,7 @@ public static class MenuScene
 	{
 		new GameObject("Integration").AddComponent<Integration>();
 		GameObject root = new GameObject("UI Root");
-		root.AddComponent<GuiSettings>();
+		root.AddComponent<GuiSettings>().postEffectShader = Shader.Find("Blur");
 		root.AddComponent<GuiBase>();
 		root.AddComponent<PrefabLibrary>();
 		root.AddComponent<GamePrefabs>();

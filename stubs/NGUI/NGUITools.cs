@@ -13,6 +13,14 @@ public static class NGUITools
 		}
 	}
 
+	public static void SetActiveChildren(GameObject go, bool state)
+	{
+		for (int i = 0; i < go.transform.childCount; i++)
+		{
+			NGUITools.SetActiveSelf(go.transform.GetChild(i).gameObject, state);
+		}
+	}
+
 	public static GameObject AddChild(GameObject parent)
 	{
 		GameObject go = new GameObject();

@@ -21,7 +21,7 @@ public class GameServer
 	/// <summary>Profiles by uid: friends from friend syncs, players' own info under their user id.</summary>
 	public readonly Dictionary<string, JsonObject> profiles = new Dictionary<string, JsonObject>();
 
-	/// <summary>Saves by the sender's uid (the uid its login sends).</summary>
+	/// <summary>Saves by the sender's uid (the user id its login answered).</summary>
 	public readonly Dictionary<string, string> saves = new Dictionary<string, string>();
 
 	/// <summary>Level records by uid: {"campaign":{"levelScores":{"index":best},"lastLevel":highest completed}}.</summary>
@@ -117,6 +117,11 @@ public class GameServer
 		switch (path)
 		{
 			case "auth/device":
+				if (request["uid"] == null)
+				{
+					error = "No uid";
+					break;
+				}
 				this.Auth(GameServer.UserId((string)request["uid"], (string)request["platform"]), (string)request["uid"], response);
 				break;
 			case "progress/save":
@@ -195,13 +200,13 @@ public class GameServer
 	}
 
 	/// <summary>
-	/// The user id, the save kept for the sent uid, and the bonuses due: one daily bonus a day, and one
+	/// The user id, the save kept for it, and the bonuses due: one daily bonus a day, and one
 	/// referral bonus for each player who reported this player (by user id or sent uid) as referer.
 	/// </summary>
 	private void Auth(string userId, string sentUid, JsonObject response)
 	{
 		response["uid"] = userId;
-		response["progress"] = this.saves.ContainsKey(sentUid) ? this.saves[sentUid] : null;
+		response["progress"] = this.saves.ContainsKey(userId) ? this.saves[userId] : null;
 		JsonArray bonuses = new JsonArray();
 		this.GiveBonus(userId, "daily-" + DateTime.UtcNow.ToString("yyyyMMdd"), "Daily", this.dailyBonusRubies, bonuses);
 		foreach (KeyValuePair<string, string> referral in this.referrals)
