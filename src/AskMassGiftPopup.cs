@@ -17,7 +17,7 @@ public class AskMassGiftPopup : IngamePopup
 		popup.onClose = null;
 		popup.StartAnimation();
 		List<string> uids = friends.ConvertAll(friend => friend.uid);
-		Server.SendPostRequest(Server.WrapRequest(new RequestGiftsRequest(uids)), delegate(WWWRequest request)
+		Server.SendPostRequest(Server.WrapRequest(new GiftsRequest("gifts/ask", uids)), delegate(WWWRequest request)
 		{
 			popup.onClose = delegate
 			{

@@ -17,7 +17,7 @@ public class SendMassGiftPopup : IngamePopup
 		popup.onClose = null;
 		popup.StartAnimation();
 		List<string> uids = friends.ConvertAll(friend => friend.uid);
-		Server.SendPostRequest(Server.WrapRequest(new SendGiftsRequest(uids)), delegate(WWWRequest request)
+		Server.SendPostRequest(Server.WrapRequest(new GiftsRequest("gifts/send", uids)), delegate(WWWRequest request)
 		{
 			// The wait until the next gifts starts now.
 			Auth.GiftsSent();

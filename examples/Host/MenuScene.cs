@@ -12,6 +12,7 @@ public static class MenuScene
 		new GameObject("Integration").AddComponent<Integration>();
 		GameObject root = new GameObject("UI Root");
 		root.AddComponent<GuiSettings>().postEffectShader = Shader.Find("Blur");
+		MenuScene.Child(root, "Camera").AddComponent<Camera>();
 		root.AddComponent<GuiBase>();
 		root.AddComponent<PrefabLibrary>();
 		root.AddComponent<GamePrefabs>();

@@ -2,14 +2,18 @@ using System.Collections.Generic;
 using System.Text.Json.Nodes;
 
 /// <summary>
-/// Asks each listed friend (their uids) for a life.
+/// A gift request for each listed friend (their uids): "gifts/send" sends each a life,
+/// "gifts/ask" asks each for one.
 /// </summary>
-public class RequestGiftsRequest : AbstractRequest
+public class GiftsRequest : AbstractRequest
 {
 	public List<string> uids;
 
-	public RequestGiftsRequest(List<string> uids)
+	private string path;
+
+	public GiftsRequest(string path, List<string> uids)
 	{
+		this.path = path;
 		this.uids = uids;
 	}
 
@@ -29,7 +33,7 @@ public class RequestGiftsRequest : AbstractRequest
 	{
 		get
 		{
-			return "gifts/ask";
+			return this.path;
 		}
 	}
 }
