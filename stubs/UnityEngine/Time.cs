@@ -8,7 +8,6 @@ namespace UnityEngine
 		private static float scale = 1f;
 
 		public static float time { get { return (float)Time.gameTime; } }
-		public static float unscaledTime { get { return (float)Time.realTime; } }
 		public static float realtimeSinceStartup { get { return (float)Time.realTime; } }
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
