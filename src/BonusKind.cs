@@ -2,7 +2,5 @@ public enum BonusKind
 {
 	Daily,
 	Referral,
-	PerDay,
-	OneTime,
-	Vip
+	OneTime
 }

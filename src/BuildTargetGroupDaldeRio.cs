@@ -3,9 +3,4 @@
 /// </summary>
 public enum BuildTargetGroupDaldeRio
 {
-	Unknown,
-	Standalone,
-	WebPlayer,
-	Android,
-	iOS
 }

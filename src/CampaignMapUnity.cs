@@ -9,8 +9,7 @@ public class CampaignMapUnity : MonoBehaviour
 	public enum MapVolume
 	{
 		BACK,
-		MIDDLE,
-		FRONT
+		MIDDLE
 	}
 
 	private static CampaignMapUnity instance;

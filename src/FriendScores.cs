@@ -3,9 +3,4 @@
 /// </summary>
 public class FriendScores
 {
-	public Campaign campaign;
-
-	public int levelIndex;
-
-	public DictionaryFixed<string, long> scores = new DictionaryFixed<string, long>();
 }

@@ -103,7 +103,7 @@ public class GuiBase : MonoBehaviour
 	public static void MessagePopup(FriendInfo friendInfo)
 	{
 		// Messages between players go through no service yet, so the player is told so.
-		ConfirmPopup.ShowPopup("Messages disabled: " + friendInfo.GetFullName());
+		ConfirmPopup.ShowPopup(string.Format(Localization.Get("MessagesDisabled"), friendInfo.GetFullName()));
 	}
 
 	/// <summary>

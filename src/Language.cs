@@ -6,10 +6,6 @@ public enum Language
 {
 	English,
 	German,
-	Russian,
 	French,
-	Spanish,
-	Italian,
-	Chinese,
-	Korean
+	Chinese
 }

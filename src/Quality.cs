@@ -1,9 +1,4 @@
 public enum Quality
 {
-	Fastest,
-	Fast,
-	Simple,
-	Good,
-	Beautiful,
 	Fantastic
 }

@@ -2,6 +2,5 @@ public enum SpellKind
 {
 	AddMoves,
 	Shuffle,
-	Hammer,
-	Lightning
+	Hammer
 }

@@ -99,7 +99,7 @@ public class FriendsTests
 		Assert.Equal("Jun", FriendsTests.Popup<FriendProfilePopup>().FriendNameLabel.text);
 		Assert.StartsWith("Jun", FriendsTests.Popup<FriendProfilePopup>().StatsLabel.text);
 		TestGame.Click("Message");
-		Assert.Equal("Messages disabled: Jun", FriendsTests.Popup<ConfirmPopup>().Header.text);
+		Assert.Equal("Messages are not available yet: Jun", FriendsTests.Popup<ConfirmPopup>().Header.text);
 		FriendsTests.Close<ConfirmPopup>();
 		TestGame.Click("Duel");
 		Assert.Equal("Duels disabled", FriendsTests.Popup<ConfirmPopup>().Header.text);

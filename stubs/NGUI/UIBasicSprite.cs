@@ -5,16 +5,12 @@ public abstract class UIBasicSprite : UIWidget
 	{
 		Simple,
 		Sliced,
-		Tiled,
-		Filled,
-		Advanced
+		Filled
 	}
 
 	public enum AdvancedType
 	{
-		Invisible,
-		Sliced,
-		Tiled
+		Sliced
 	}
 
 	public Type type = Type.Simple;

@@ -6,8 +6,7 @@ public abstract class UIRect : MonoBehaviour
 	public enum AnchorUpdate
 	{
 		OnEnable,
-		OnUpdate,
-		OnStart
+		OnUpdate
 	}
 
 	// One side's anchor: the target it follows, a relative point on the target (0..1) and a pixel offset.

@@ -21,11 +21,6 @@ namespace UnityEngine
 			this.className = className;
 		}
 
-		public void Call(string methodName, params object[] args)
-		{
-			this.Answer<object>(methodName, args);
-		}
-
 		public T Call<T>(string methodName, params object[] args)
 		{
 			return this.Answer<T>(methodName, args);
@@ -34,11 +29,6 @@ namespace UnityEngine
 		public void CallStatic(string methodName, params object[] args)
 		{
 			this.Answer<object>(methodName, args);
-		}
-
-		public T CallStatic<T>(string methodName, params object[] args)
-		{
-			return this.Answer<T>(methodName, args);
 		}
 
 		public T GetStatic<T>(string fieldName)

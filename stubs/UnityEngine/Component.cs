@@ -35,10 +35,5 @@ namespace UnityEngine
 		{
 			this.gameObject.SendMessage(methodName);
 		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			this.gameObject.SendMessage(methodName, value);
-		}
 	}
 }

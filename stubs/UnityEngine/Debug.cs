@@ -20,11 +20,6 @@ namespace UnityEngine
 			Debug.Write("Warning", message, null);
 		}
 
-		public static void LogWarning(object message, Object context)
-		{
-			Debug.Write("Warning", message, context);
-		}
-
 		public static void LogError(object message)
 		{
 			Debug.Write("Error", message, null);

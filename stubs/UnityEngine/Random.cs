@@ -9,11 +9,5 @@ namespace UnityEngine
 		{
 			return min + (float)Random.generator.NextDouble() * (max - min);
 		}
-
-		// The upper bound is excluded, as in Unity.
-		public static int Range(int min, int max)
-		{
-			return max <= min ? min : Random.generator.Next(min, max);
-		}
 	}
 }

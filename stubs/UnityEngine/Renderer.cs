@@ -1,11 +1,10 @@
-// Stand-in for UnityEngine.Renderer (Unity engine): drawing order, enabled state and material (nothing is drawn).
+// Stand-in for UnityEngine.Renderer (Unity engine): drawing order and material (nothing is drawn).
 namespace UnityEngine
 {
 	public class Renderer : Component
 	{
 		private bool instanced;
 
-		public bool enabled = true;
 		public int sortingOrder;
 		public Material sharedMaterial;
 

@@ -3,17 +3,12 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
-		OSXPlayer = 1,
 		WindowsPlayer = 2,
 		OSXWebPlayer = 3,
 		WindowsWebPlayer = 5,
 		WindowsEditor = 7,
 		IPhonePlayer = 8,
 		Android = 11,
-		LinuxPlayer = 13,
-		FlashPlayer = 15,
-		LinuxEditor = 16,
-		WebGLPlayer = 17
+		FlashPlayer = 15
 	}
 }

@@ -7,10 +7,6 @@ namespace UnityEngine
 	{
 		public byte[] bytes { get; private set; }
 
-		public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text))
-		{
-		}
-
 		internal TextAsset(byte[] bytes)
 		{
 			this.bytes = bytes;

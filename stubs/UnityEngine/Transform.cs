@@ -59,11 +59,6 @@ namespace UnityEngine
 			return Transform.Divide(Quaternion.Inverse(this.rotation) * (point - this.position), this.lossyScale);
 		}
 
-		public void SetParent(Transform newParent)
-		{
-			this.SetParent(newParent, true);
-		}
-
 		// Moves this object under the new parent, keeping its world placement when asked, and runs
 		// OnEnable/OnDisable when that changes whether it is active in the hierarchy.
 		public void SetParent(Transform newParent, bool worldPositionStays)
