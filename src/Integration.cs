@@ -13,7 +13,9 @@ public class Integration : MonoBehaviour
 	{
 		Integration.instance = this;
 		Object.DontDestroyOnLoad(base.gameObject);
-		bool firstRun = Saves.LoadProgress() == null;
+		Progress saved = Saves.LoadProgress();
+		bool firstRun = saved == null;
+		The.progress = The.progress ?? saved;
 		OnlineSaves.Reinit();
 		Notifications.Initialize();
 		string uid = SystemInfo.deviceUniqueIdentifier;
