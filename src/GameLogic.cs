@@ -21,6 +21,8 @@ public class GameLogic : MonoBehaviour
 	private void Awake()
 	{
 		The.gameLogic = this;
+		// The scene plays the level that ScenesLogic loaded it for, whatever the kind of game.
+		The.level = The.nextLevel;
 	}
 
 	private void OnDestroy()

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Holds the prefabs that game code instantiates. Without one set, the tutorial screen prefab is
-/// built in its plainest form: a TutorialScreen with a PanelBorder child.
+/// built in its plainest form: the game's TutorialScreenNGUI with a PanelBorder child that holds
+/// the step's label, at the top or the bottom of the screen.
 /// </summary>
 public class GamePrefabs : MonoBehaviour
 {
@@ -22,8 +23,14 @@ public class GamePrefabs : MonoBehaviour
 			holder.transform.parent = base.transform;
 			GameObject prefab = new GameObject("TutorialScreen");
 			prefab.transform.parent = holder.transform;
-			new GameObject("PanelBorder").AddComponent<PanelBorder>().transform.parent = prefab.transform;
-			this.tutorialScreen = prefab.AddComponent<TutorialScreen>();
+			GameObject border = new GameObject("PanelBorder");
+			border.AddComponent<PanelBorder>().transform.parent = prefab.transform;
+			TutorialScreenNGUI screen = prefab.AddComponent<TutorialScreenNGUI>();
+			screen.text = new GameObject("Text").AddComponent<UILabel>();
+			screen.text.transform.parent = border.transform;
+			screen.topPosition = new Vector2(0f, 300f);
+			screen.bottomPosition = new Vector2(0f, -300f);
+			this.tutorialScreen = screen;
 		}
 	}
 

@@ -18,6 +18,19 @@ public class PrefabLibrary : MonoBehaviour
 
 	private static Dictionary<Type, IngamePopup> popups = new Dictionary<Type, IngamePopup>();
 
+	/// <summary>
+	/// The message that a popup's prefab held in its own labels, as localization keys: one label each.
+	/// </summary>
+	private static Dictionary<Type, string[]> messages = new Dictionary<Type, string[]>
+	{
+		{ typeof(CompletedGamePopup), new[] { "GameCompletedHeader", "GameCompletedDescr" } },
+		{ typeof(PopupBlockedPopup), new[] { "PopupBlockedDescr" } },
+		{ typeof(GiftSentPopup), new[] { "GiftSentDescr" } },
+		{ typeof(MultipleGiftSentPopup), new[] { "MultipleGiftSentDescr" } },
+		{ typeof(GiftNotSentInvitePopup), new[] { "GiftNotSentInviteDescr" } },
+		{ typeof(InviteFriendsSimplePopup), new[] { "InviteFriendsDescr" } }
+	};
+
 	public static bool PopupExists(Type popupType)
 	{
 		return PrefabLibrary.shippedPopups.Contains(popupType);
@@ -65,6 +78,14 @@ public class PrefabLibrary : MonoBehaviour
 			{
 				UIButton button = (UIButton)PrefabLibrary.AddPart(PrefabLibrary.AddChild(gameObject, method.Name), typeof(UIButton));
 				EventDelegate.Set(button.onClick, (EventDelegate.Callback)Delegate.CreateDelegate(typeof(EventDelegate.Callback), popup, method));
+			}
+		}
+		string[] keys;
+		if (PrefabLibrary.messages.TryGetValue(popupType, out keys))
+		{
+			foreach (string key in keys)
+			{
+				UIUtils.Localize((UILabel)PrefabLibrary.AddPart(PrefabLibrary.AddChild(gameObject, key), typeof(UILabel)), key);
 			}
 		}
 		return popup;

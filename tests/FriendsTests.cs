@@ -145,7 +145,7 @@ public class FriendsTests
 		SendMassGiftPopup.SendGifts(Friends.GetFriends());
 		PlayerLoop.Run(1f);
 		Assert.True(FriendsTests.Shown<MultipleGiftSentPopup>());
-		TestGame.NoErrors();
+		TestGame.NoErrors("Sending gift to null?!");
 	}
 
 	[Fact]

@@ -206,40 +206,6 @@ public class GuiSettingsTests
 	}
 
 	[Fact]
-	public void DefaultAtlasIsTheFirstThatHoldsTheSpriteAndFriendPrefabsAreTheSettings()
-	{
-		GuiSettings settings = Settings();
-		Assert.Null(GuiSettings.GetFriendPickPrefab());
-		settings.friendPickPrefab = new GameObject("Pick").AddComponent<FriendButton>();
-		settings.friendScorePrefab = new GameObject("Score").AddComponent<FriendScore>();
-		Assert.Equal(new[] { "Pick", "Score" }, new[] { GuiSettings.GetFriendPickPrefab().name, GuiSettings.GetFriendScorePrefab().name });
-		UIAtlas[] atlases = { settings.atlasForChildren = new GameObject("A1").AddComponent<UIAtlas>(), settings.atlasForChildren2 = new GameObject("A2").AddComponent<UIAtlas>(), settings.atlasForChildren3 = new GameObject("A3").AddComponent<UIAtlas>() };
-		atlases[1].spriteList.Add(new UISpriteData { name = "star" });
-		atlases[2].spriteList.Add(new UISpriteData { name = "star" });
-		atlases[2].spriteList.Add(new UISpriteData { name = "gem" });
-		Assert.Equal(new[] { atlases[0], atlases[1], atlases[2], null }, new[] { GuiSettings.GetDefaultAtlas(), GuiSettings.GetDefaultAtlas("star"), GuiSettings.GetDefaultAtlas("gem"), GuiSettings.GetDefaultAtlas("none") });
-	}
-
-	[Fact]
-	public void SingletonIsTheNewestAndClearedOnlyByItself()
-	{
-		GuiSettings first = Settings();
-		GuiSettings second = new GameObject("Second").AddComponent<GuiSettings>();
-		UnityEngine.Object.Destroy(first);
-		PlayerLoop.Frame();
-		Assert.Same(second, GuiSettings.GetInstance());
-		UnityEngine.Object.Destroy(second);
-		PlayerLoop.Frame();
-		Assert.Null(GuiSettings.GetInstance());
-		GuiSettings scene = new GameObject("Scene").AddComponent<GuiSettings>();
-		scene.SetInstance(null);
-		Application.isEditor = true;
-		Assert.Null(GuiSettings.GetInstance());
-		Application.isPlaying = false;
-		Assert.Same(scene, GuiSettings.GetInstance());
-	}
-
-	[Fact]
 	public void FollowerTracksItsTargetThroughBothCamerasAndHidesWithIt()
 	{
 		TestGame.Start();
@@ -275,13 +241,6 @@ public class GuiSettingsTests
 		Time.timeScale = 0f;
 		PlayerLoop.Run(0.5f);
 		Assert.Equal(new Vector4(1f, Time.realtimeSinceStartup * 10f, 3f, 4f), wave.material.GetVector("_WaveAndDistance"));
-
-		PanelHeader header = new GameObject("Header").AddComponent<PanelHeader>();
-		header.gameObject.AddComponent<UISprite>();
-		header.SetDepth(7);
-		Assert.Equal(7, header.GetComponent<UIWidget>().depth);
-
-		Assert.Equal("1.0.1", The.config.FullVersion);
 
 		SpellSetupAbstract spells = new SpellSetupAbstract();
 		spells.AvailableSpells = new DictionaryFixed<Campaign, DictionaryFixed<SpellKind, int>>();

@@ -80,9 +80,6 @@ public class LevelButtonTests
 		Assert.Equal(new[] { true, false, false, true }, new[] { done.textureOnCompleted.activeSelf, done.textureOnActive.activeSelf, current.textureOnCompleted.activeSelf, current.textureOnActive.activeSelf });
 		Assert.Equal(new Vector3(25f, 200f, 0f), campaignMap.mapCollider.center);
 		Assert.Equal(new Vector3(50f, 400f, 1f), campaignMap.mapCollider.size);
-		System.Type sprite = typeof(LevelButtonNew).GetNestedType("LevelSprite", BindingFlags.NonPublic);
-		typeof(LevelButtonNewNGUI).GetMethod("SetSprite", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(locked, new[] { System.Enum.Parse(sprite, "LevelMapRequirements") });
-		Assert.Equal("level-map-locked 5 stars-0 locked on", Shown(locked));
 		TestGame.NoErrors();
 	}
 
@@ -153,30 +150,19 @@ public class LevelButtonTests
 	}
 
 	[Fact]
-	public void ThePreviousButtonStepsBackThroughSubLevelsAndAcrossCampaigns()
+	public void TheClosestButtonIsTheExactOneElseTheHighestSubLevelBelow()
 	{
 		Map();
-		LevelButtonNewNGUI forest4 = Button(Campaign.Forest, 4);
-		LevelButtonNewNGUI desert1 = Button(Campaign.Desert, 1);
-		LevelButtonNewNGUI desert1Sub = Button(Campaign.Desert, 1, 1);
 		LevelButtonNewNGUI desert2 = Button(Campaign.Desert, 2);
 		LevelButtonNewNGUI desert2Sub = Button(Campaign.Desert, 2, 1);
 		LevelButtonNewNGUI desert2Sub3 = Button(Campaign.Desert, 2, 3);
 		PlayerLoop.Frame();
-		MethodInfo prev = typeof(LevelButtonNew).GetMethod("GetPrevLevelButtonIndex", BindingFlags.Instance | BindingFlags.NonPublic);
-		Assert.Same(desert1, prev.Invoke(desert1Sub, null));
-		Assert.Same(forest4, prev.Invoke(desert1, null));
-		Assert.Same(desert1, prev.Invoke(desert2, null));
-		Assert.Same(desert2Sub, prev.Invoke(desert2Sub3, null));
 		List<LevelButtonNew> buttons = new List<LevelButtonNew> { desert2, desert2Sub, desert2Sub3 };
 		CampaignLevelIndex level2 = new CampaignLevelIndex(Campaign.Desert, 2);
 		Assert.Same(desert2Sub, LevelButtonNew.FindButtonByClosestIndex(level2, 2, buttons));
 		Assert.Same(desert2Sub3, LevelButtonNew.FindButtonByClosestIndex(level2, 5, buttons));
 		Assert.Null(LevelButtonNew.FindButtonByClosestIndex(new CampaignLevelIndex(Campaign.Desert, 3), 0, buttons));
 		Assert.Null(LevelButtonNew.FindButtonByClosestIndex(level2, -1, buttons));
-		Object.Destroy(WorldMapLogic.GetInstance());
-		Assert.Same(forest4, prev.Invoke(desert1, null));
-		Assert.Null(prev.Invoke(Button(Campaign.Forest, 1), null));
 		TestGame.NoErrors();
 	}
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 using UnityEngine;
 
@@ -6,8 +7,8 @@ public class LevelFlowTests
 	private static GameLogic Level()
 	{
 		TestGame.Start();
-		The.level = CampaignSetup.Campaigns[Campaign.Forest].Levels[2];
-		Application.loadedLevel = (int)Scenes.Game;
+		ScenesLogic.LoadMapOrGame();
+		PlayerLoop.Run(0.5f);
 		return new GameObject("GameLogic").AddComponent<GameLogic>();
 	}
 
@@ -36,13 +37,13 @@ public class LevelFlowTests
 	public void PauseShowsTargetAndUnitAndToMenuLosesThenQuitsToTheWorldMap()
 	{
 		GameLogic game = Level();
-		new GameObject("Versus").AddComponent<VersusImages>().small.AddRange(new[] { new Sprite { name = "Goblin" }, new Sprite { name = "Troll" } });
+		new GameObject("Versus").AddComponent<VersusImages>().small.AddRange(new[] { new Sprite { name = "Troll" }, new Sprite { name = "Goblin" } });
 		LevelPausePopup pause = Popup<LevelPausePopup>();
 		TweenPosition slide = pause.unitTexture.gameObject.AddComponent<TweenPosition>();
 		LevelPausePopup.ShowPopup(The.level);
 		PlayerLoop.Run(1.5f);
-		Assert.Equal("Score 200 points", pause.missionLabel.text);
-		Assert.Equal("Troll", pause.unitTexture.sprite2D.name);
+		Assert.Equal("Score 100 points", pause.missionLabel.text);
+		Assert.Equal("Goblin", pause.unitTexture.sprite2D.name);
 		Assert.False(slide.enabled);
 		LevelPausePopup.CloseInstance();
 		Assert.Equal(0.3f, ShownFor(pause), 1);
@@ -65,8 +66,10 @@ public class LevelFlowTests
 		Level();
 		LevelPausePopup.ShowPopup(The.level);
 		PlayerLoop.Run(0.5f);
+		The.nextLevel = null;
 		TestGame.Click("RestartLevel");
 		PlayerLoop.Run(3.5f);
+		Assert.Equal(1, ProgressLogic.GetLevelProgress(Campaign.Forest, 1).TimesFailed);
 		Assert.Null(The.nextLevel);
 		Press(Popup<LoseLevelPopup>().CloseButton);
 		PlayerLoop.Run(0.5f);
@@ -125,7 +128,7 @@ public class LevelFlowTests
 		closed = false;
 		LiveLostPopup.ShowPopup(LostCondition.Defeated, 0, false, () => closed = true);
 		Assert.True(closed);
-		TestGame.NoErrors();
+		TestGame.NoErrors("LiveLostPopup is null, while losing: Defeated - Lives: 0 VIP:False");
 	}
 
 	[Fact]
@@ -169,11 +172,9 @@ public class LevelFlowTests
 	public void TutorialShowsReplacesMovesInAndClosesOrAnswersFalseWithoutAPrefab()
 	{
 		TestGame.Start();
-		TutorialScreen prefab = GamePrefabs.instance.tutorialScreen;
-		prefab.topPosition = new Vector2(0f, 300f);
-		prefab.bottomPosition = new Vector2(0f, -300f);
 		Assert.True(TutorialScreen.ShowPopup(TutorialKind.Moves, UIWidget.Pivot.Top));
 		TutorialScreen first = TutorialScreen.popup;
+		Assert.Equal("Match three or more to score. Watch your moves!", first.GetComponentInChildren<UILabel>().text);
 		Assert.Same(GuiBase.GetPopupParent().transform, first.transform.parent);
 		Assert.Equal(300f, first.GetComponentInChildren<PanelBorder>().transform.localPosition.y);
 		bool closed = false;
@@ -195,7 +196,7 @@ public class LevelFlowTests
 		closed = false;
 		Assert.False(TutorialScreen.ShowPopup(TutorialKind.Lives, UIWidget.Pivot.Center, () => closed = true));
 		Assert.True(closed);
-		TestGame.NoErrors();
+		TestGame.NoErrors("Tutorial popup is missing");
 	}
 
 	[Fact]
@@ -229,7 +230,7 @@ public class LevelFlowTests
 		SmallItemPopup.ShowPopup("gold-icon", "Got gold");
 		Assert.Equal("gold-icon", Popup<SmallItemPopup>().PopupItem.spriteName);
 		CompletedGamePopup.ShowPopup();
-		Assert.True(Popup<CompletedGamePopup>().gameObject.activeSelf);
+		Assert.Equal(new[] { "Congratulations!", "You have completed all levels. New levels are coming soon!" }, Popup<CompletedGamePopup>().GetComponentsInChildren<UILabel>(false).Select(l => l.text));
 		PrefabLibrary.shippedPopups.Remove(typeof(CompletedGamePopup));
 		CompletedGamePopup.ShowPopup();
 		ConfirmPopup confirm = Popup<ConfirmPopup>();
@@ -242,7 +243,7 @@ public class LevelFlowTests
 		Press(confirm.CloseButton);
 		PlayerLoop.Run(0.5f);
 		Assert.True(closed);
-		TestGame.NoErrors();
+		TestGame.NoErrors("SmallItemPopup not found! Showing simple popup!");
 	}
 
 	[Fact]

@@ -137,12 +137,11 @@ public class OptionsPanelTests
 	public void LanguageButtonSwitchesTwoLanguagesWithFlagAndLabels()
 	{
 		ConfigPanel panel = Open();
-		UILabel label = new GameObject("Label").AddComponent<UILabel>();
-		UIUtils.Localize(label, "SoundOn");
+		TestGame.Click("ConfigButton");
 		TestGame.Click("LanguageButton");
 		Assert.Equal(Language.German, LanguageConfig.CurrentLanguage);
 		Assert.Equal("German", Sprite(panel.smallLanguageButton));
-		Assert.Equal("Ton: an", label.text);
+		Assert.Equal("Ton: an", Popup<SettingsPopup>().soundLabel.text);
 		PlayerLoop.Run(1f);
 		Assert.False(panel.optionsPanel.activeSelf);
 		Languages(Language.English);
@@ -323,7 +322,7 @@ public class OptionsPanelTests
 		Assert.True(On(Popup<LanguagePickerPopup>()) && On(Popup<KeyboardSettingsPopup>()));
 		Drop(typeof(KeyboardSettingsPopup));
 		KeyboardSettingsPopup.ShowPopup();
-		TestGame.NoErrors();
+		TestGame.NoErrors("KeyboardSettingsPopup not found!");
 	}
 
 	[Fact]

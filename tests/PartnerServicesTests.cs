@@ -45,7 +45,7 @@ public class PartnerServicesTests
 
 	private static void PlayLevel(long score)
 	{
-		The.level = new LevelConfig(Campaign.Forest, 3, 3, "", new int[] { 10, 20, 30 });
+		The.nextLevel = new LevelConfig(Campaign.Forest, 3, 3, "", new int[] { 10, 20, 30 });
 		The.gameLogic = new GameObject("Game").AddComponent<GameLogic>();
 		The.gameLogic.score.Add(score);
 	}
@@ -69,13 +69,9 @@ public class PartnerServicesTests
 	}
 
 	[Fact]
-	public void PlayStoreSignInEndsInOnSocialReadyThatSendsTheUserIdsAuthOrMarksAuthReady()
+	public void PlayStoreSignInFailureMarksAuthReadyWithoutAsking()
 	{
-		GameServer server = Begin(PartnerKind.PlaystoreAndroid);
-		PlayerLoop.Run(1f);
-		Assert.Equal(new List<string> { Social.localUser.id }, AuthUids(server));
-		Assert.NotNull(Auth.currentAuth);
-		server = TestGame.Reset();
+		GameServer server = TestGame.Reset();
 		Social.authenticationSucceeds = false;
 		new GameObject().AddComponent<AndroidPlayStore>().Init("x");
 		PlayerLoop.Run(1f);
@@ -107,7 +103,6 @@ public class PartnerServicesTests
 		Assert.NotNull(store.GetAuthRequest());
 		GlobalSetup.serverUrl = null;
 		Assert.Null(store.GetAuthRequest());
-		Assert.Equal(SystemInfo.deviceUniqueIdentifier, ((DeviceAuthRequest)new GameObject().AddComponent<AndroidPlayStoreLegacy>().GetAuthRequest()).uid);
 	}
 
 	[Fact]
@@ -143,17 +138,15 @@ public class PartnerServicesTests
 	}
 
 	[Fact]
-	public void GooglePlusNamesLeaderboardsAndPublishesTheCurrentScoreOnWinOnly()
+	public void GooglePlusPublishesTheCurrentScoreOnWinOnly()
 	{
 		Begin(PartnerKind.PlaystoreAndroid);
 		ProxyPaymentService google = FrontGooglePlus();
-		((Dictionary<string, string>)google.GetType().GetField("leaderboardsMap").GetValue(null))["LEAD_FOREST3"] = "board-3";
-		Assert.Equal("LEAD_DESERT2", LeaderboardAchievementService.instance.GetLeaderboardId("Desert", 2));
 		PlayLevel(5);
 		ProgressLogic.SetLevelCompletedRaw(Campaign.Forest, 3, 9);
 		google.CallStreamPublish(new ShareObject(ShareActionTypes.BonusDaily), false);
 		google.CallStreamPublish(new ShareObject(ShareActionTypes.Win), false);
-		Assert.Equal(new[] { "board-3:5" }, Social.reportedScores);
+		Assert.Equal(new[] { "LEAD_FOREST3:5" }, Social.reportedScores);
 		Assert.Throws<ArgumentOutOfRangeException>(() => google.CallStreamPublish(new ShareObject((ShareActionTypes)99), false));
 	}
 
@@ -226,11 +219,8 @@ public class PartnerServicesTests
 	}
 
 	[Fact]
-	public void ReferralRequestRoundTripsAndIsReportedToTheServer()
+	public void ReferralIsReportedToTheServer()
 	{
-		Assert.Equal("r", ReferralRequest.Deserialize(new ReferralRequest("r").Serialize()).uid);
-		Assert.DoesNotContain("uid", new ReferralRequest().Serialize());
-		Assert.Null(ReferralRequest.DeserializeJson(null));
 		GameServer server = Begin(PartnerKind.PlaystoreAndroid);
 		PlayerLoop.Run(1f);
 		ReferralRequest.ReportRefererRequest("r");

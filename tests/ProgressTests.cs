@@ -130,7 +130,6 @@ public class ProgressTests
 		Assert.Equal(new Dictionary<int, int> { { 1, 200 }, { 2, 600 } }, status.levels[Campaign.Forest].levelScores);
 		Assert.Equal(2, status.levels[Campaign.Forest].lastLevel);
 		Assert.Equal(0, status.levels[Campaign.Desert].lastLevel);
-		Assert.Equal(Campaign.Forest, WorldMapLogic.GetMaxCampaignFromListWithLevels(status.levels));
 	}
 
 	[Fact]

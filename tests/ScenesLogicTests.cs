@@ -45,7 +45,7 @@ public class ScenesLogicTests
 		ScenesLogic.LoadMenu();
 		Assert.Equal(Scenes.Menu, Loaded());
 		Assert.True(ScenesLogic.IsMainMenuScene());
-		TestGame.NoErrors();
+		TestGame.NoErrors("Already loading level 0");
 	}
 
 	[Fact]
@@ -78,7 +78,7 @@ public class ScenesLogicTests
 		confirm.ConfirmButton.SendMessage("OnClick");
 		Assert.Same(desert[1], The.nextLevel);
 		Assert.Equal(Scenes.Game, Loaded());
-		TestGame.NoErrors();
+		TestGame.NoErrors("DevLevel is null - using The.Level instead!");
 	}
 
 	[Fact]
@@ -146,7 +146,7 @@ public class ScenesLogicTests
 		ProgressLogic.GetLevelProgress(Campaign.Forest, 4).MaxScores = 0;
 		ScenesLogic.LoadIncompletedLevel();
 		Assert.Same(forest[3], The.level);
-		TestGame.NoErrors();
+		TestGame.NoErrors("Should be last incompleted level with les than 3 stars:");
 	}
 
 	[Fact]

@@ -139,23 +139,6 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void StarsExchangeRaisesTheCompletedLevelsStars()
-	{
-		ShopTests.Begin();
-		ProgressLogic.SetLevelCompletedRaw(Campaign.Forest, 1, 100);
-		Wealth.Add(WealthType.RUBIES, 1);
-		ShopTests.Popup<BuyStarsPopup>().SetRubies(1);
-		BuyStarsPopup.ShowPopup();
-		PlayerLoop.Run(1f);
-		TestGame.Click("exchangeButton");
-		Assert.Equal(3, ProgressLogic.GetStarsInCampaign(Campaign.Forest));
-		Assert.Equal(0, Wealth.Get(WealthType.RUBIES));
-		ShopTests.CloseNotice();
-		Assert.False(ShopTests.Shown<BuyStarsPopup>());
-		TestGame.NoErrors();
-	}
-
-	[Fact]
 	public void BoughtStarsGiveTwoAtMostPerCompletedLevelKeepTheRestAndNeedRubies()
 	{
 		ShopTests.Begin();

@@ -83,8 +83,10 @@ public static class TestGame
 		PlayerLoop.Frame();
 	}
 
-	public static void NoErrors()
+	// Only the errors named, those of the test's own error path, may have been logged.
+	public static void NoErrors(params string[] expected)
 	{
 		Assert.Empty(PlayerLoop.exceptions);
+		Assert.Equal(expected, Debug.errors);
 	}
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public static class Unibiller
 {
-	private static readonly List<string> paidAnswers = new List<string>();
+	private static List<string> paidAnswers = new List<string>();
 
 	/// <summary>
 	/// A test's own call: the next purchase of productId answers paid.

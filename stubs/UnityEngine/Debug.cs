@@ -1,10 +1,14 @@
 // Stand-in for UnityEngine.Debug (Unity engine): log lines on standard output, prefixed by their level.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public static class Debug
 	{
+		// What was logged as an error, kept as Unity's console keeps it; PlayerLoop.Reset clears it.
+		public static readonly List<string> errors = new List<string>();
+
 		public static void Log(object message)
 		{
 			Debug.Write("Log", message, null);
@@ -38,6 +42,10 @@ namespace UnityEngine
 		private static void Write(string level, object message, Object context)
 		{
 			string text = message == null ? "Null" : message.ToString();
+			if (level == "Error")
+			{
+				Debug.errors.Add(text);
+			}
 			Console.WriteLine(level + ": " + text + ((object)context != null ? " [" + context.name + "]" : ""));
 		}
 	}

@@ -70,6 +70,7 @@ namespace UnityEngine
 			GameObject.all.Clear();
 			PlayerLoop.coroutines.Clear();
 			PlayerLoop.exceptions.Clear();
+			Debug.errors.Clear();
 			Time.Reset();
 			Input.Reset();
 			PlayerPrefs.DeleteAll();
