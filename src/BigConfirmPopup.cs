@@ -1,5 +1,6 @@
 /// <summary>
-/// A confirm popup with room for a long text.
+/// A confirm popup with room for a long text. Each text waits in the popup queue for the one
+/// before to close.
 /// </summary>
 public class BigConfirmPopup : IngamePopup
 {
@@ -7,8 +8,11 @@ public class BigConfirmPopup : IngamePopup
 
 	public static void ShowPopup(string text)
 	{
-		BigConfirmPopup popup = PrefabLibrary.GetPreloadedPopup(typeof(BigConfirmPopup)) as BigConfirmPopup;
-		popup.Header.text = text;
-		popup.StartAnimation();
+		GuiBase.AddPopupQueue(delegate
+		{
+			BigConfirmPopup popup = PrefabLibrary.GetPreloadedPopup(typeof(BigConfirmPopup)) as BigConfirmPopup;
+			popup.Header.text = text;
+			popup.StartAnimation();
+		});
 	}
 }

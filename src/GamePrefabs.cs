@@ -1,9 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the prefabs that game code instantiates. Without one set, the tutorial screen prefab is
-/// built in its plainest form: the game's TutorialScreenNGUI with a PanelBorder child that holds
-/// the step's label, at the top or the bottom of the screen.
+/// Holds the prefabs that game code instantiates. Where none is set, each is built in its plainest
+/// form: the tutorial screen is the game's TutorialScreenNGUI with a PanelBorder child that holds
+/// the step's label, at the top or the bottom of the screen; the map's friend avatar is a
+/// FriendButtonUnity with its loading sign, photo, online marker and life button.
 /// </summary>
 public class GamePrefabs : MonoBehaviour
 {
@@ -11,27 +12,44 @@ public class GamePrefabs : MonoBehaviour
 
 	public TutorialScreen tutorialScreen;
 
+	public FriendButtonUnity friendButton;
+
 	private void Awake()
 	{
 		GamePrefabs.instance = this;
+		// The prefabs built here are active, so their copies are, but they lie under an inactive
+		// holder and so take no part in the scene.
+		GameObject holder = GamePrefabs.AddChild(base.gameObject, "Prefabs");
+		holder.SetActive(false);
 		if (this.tutorialScreen == null)
 		{
-			// The prefab itself is active, so its copies are, but it lies under an inactive holder
-			// and so takes no part in the scene.
-			GameObject holder = new GameObject("Prefabs");
-			holder.SetActive(false);
-			holder.transform.parent = base.transform;
-			GameObject prefab = new GameObject("TutorialScreen");
-			prefab.transform.parent = holder.transform;
-			GameObject border = new GameObject("PanelBorder");
-			border.AddComponent<PanelBorder>().transform.parent = prefab.transform;
+			GameObject prefab = GamePrefabs.AddChild(holder, "TutorialScreen");
+			GameObject border = GamePrefabs.AddChild(prefab, "PanelBorder");
+			border.AddComponent<PanelBorder>();
 			TutorialScreenNGUI screen = prefab.AddComponent<TutorialScreenNGUI>();
-			screen.text = new GameObject("Text").AddComponent<UILabel>();
-			screen.text.transform.parent = border.transform;
+			screen.text = GamePrefabs.AddChild(border, "Text").AddComponent<UILabel>();
 			screen.topPosition = new Vector2(0f, 300f);
 			screen.bottomPosition = new Vector2(0f, -300f);
 			this.tutorialScreen = screen;
 		}
+		if (this.friendButton == null)
+		{
+			// The collider takes the taps that open the friend's profile.
+			GameObject prefab = GamePrefabs.AddChild(holder, "FriendButton");
+			prefab.AddComponent<BoxCollider>();
+			this.friendButton = prefab.AddComponent<FriendButtonUnity>();
+			this.friendButton.Loading = GamePrefabs.AddChild(prefab, "Loading").AddComponent<SpriteRenderer>();
+			this.friendButton.PhotoTexture = GamePrefabs.AddChild(prefab, "Photo").AddComponent<MeshRenderer>();
+			this.friendButton.onlineObject = GamePrefabs.AddChild(prefab, "Online");
+			this.friendButton.lifeButton = GamePrefabs.AddChild(prefab, "LifeButton");
+		}
+	}
+
+	private static GameObject AddChild(GameObject parent, string name)
+	{
+		GameObject child = new GameObject(name);
+		child.transform.parent = parent.transform;
+		return child;
 	}
 
 	private void OnDestroy()

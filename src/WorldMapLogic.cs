@@ -2,14 +2,16 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The world map scene's root. It registers itself while it exists and finds level buttons among its
-/// children.
+/// The world map scene's root. It registers itself while it exists, finds level buttons among its
+/// children and puts the avatars of the player and the friends on them.
 /// </summary>
 public class WorldMapLogic : MonoBehaviour
 {
 	private static WorldMapLogic instance;
 
 	private List<LevelButtonNew> levelButtons;
+
+	private List<FriendInfo> placedFriends;
 
 	public static WorldMapLogic GetInstance()
 	{
@@ -19,6 +21,60 @@ public class WorldMapLogic : MonoBehaviour
 	private void Awake()
 	{
 		WorldMapLogic.instance = this;
+	}
+
+	private void Start()
+	{
+		// The avatars of an earlier map went with it.
+		LevelButtonNew.ClearFriendsOnMap();
+	}
+
+	private void Update()
+	{
+		// The first frame places the avatars, once every level button has started and knows its
+		// level; a friends list that arrives later is placed too.
+		if (Friends.GetFriends() != this.placedFriends)
+		{
+			this.PlaceFriends();
+		}
+	}
+
+	/// <summary>
+	/// The player goes on the current level; each friend, once the server has answered with the
+	/// friend's levels, on the level after the last one completed in the highest campaign.
+	/// </summary>
+	private void PlaceFriends()
+	{
+		this.placedFriends = Friends.GetFriends();
+		this.PlaceFriend(Friends.GetMyInfo(), ProgressLogic.GetCurrentLevelAndCampaign());
+		foreach (FriendInfo friend in this.placedFriends)
+		{
+			friend.GetAdditionalData(this.PlaceFriend, false, true);
+		}
+	}
+
+	private void PlaceFriend(FriendInfoResponse response, FriendInfo friend)
+	{
+		// The answer may come after the map has gone, or without the levels when the request failed.
+		if (this == null || response == null || response.campaigns == null)
+		{
+			return;
+		}
+		DictionaryFixed<Campaign, CampaignInfo> levels = response.campaigns.levels;
+		Campaign campaign = WorldMapLogic.GetMaxCampaignFromListWithLevels(levels);
+		if (levels.ContainsKey(campaign))
+		{
+			this.PlaceFriend(friend, CampaignLevelIndex.GetNextLevelConfig(campaign, levels[campaign].lastLevel));
+		}
+	}
+
+	private void PlaceFriend(FriendInfo friend, CampaignLevelIndex level)
+	{
+		LevelButtonNew button = this.GetLevelButton(level, 0);
+		if (button != null)
+		{
+			button.AddFriend(GamePrefabs.instance.friendButton, friend, false, friend == Friends.GetMyInfo());
+		}
 	}
 
 	private void OnDestroy()

@@ -66,6 +66,10 @@ public class FriendsTests
 	public void FriendButtonOnTheMapShowsTheFriendAndOpensItsProfile()
 	{
 		GameServer server = FriendsTests.Start(PartnerKind.Kakao, true);
+		Progress junSave = Progress.CreateDefaultSave();
+		junSave.Wealth[WealthType.LIVES] = 2;
+		server.users["7"] = "user-jun";
+		server.saves["user-jun"] = Saves.Serialize(junSave);
 		FriendButtonUnity jun = FriendsTests.MapButton(Friends.GetFriends()[0]);
 		FriendButtonUnity ara = FriendsTests.MapButton(Friends.GetFriends()[1]);
 		FriendButtonUnity me = FriendsTests.MapButton(Friends.GetMyInfo());
@@ -139,6 +143,7 @@ public class FriendsTests
 		SendGiftPopup.ShowPopup(Friends.GetFriends()[0]);
 		PlayerLoop.Run(1f);
 		Assert.True(FriendsTests.Shown<GiftNotSentTimerPopup>());
+		Assert.Matches("^(24:00:00|23:59:5.)$", FriendsTests.Popup<GiftNotSentTimerPopup>().timer.GetComponent<UILabel>().text);
 		PlayerPrefs.SetString("gifts_sent", "0");
 		PlayerLoop.Run(1f);
 		Assert.False(IngamePopup.PopupsShown());

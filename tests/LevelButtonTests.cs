@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -19,9 +18,13 @@ public class LevelButtonTests
 		return Obj(parent, name).AddComponent<T>();
 	}
 
+	private static GameServer server;
+
 	private static CampaignMapUnity Map()
 	{
-		TestGame.Start();
+		server = TestGame.Reset();
+		MenuScene.Build();
+		PlayerLoop.Run(1f);
 		GameObject root = new GameObject("WorldMap");
 		root.AddComponent<WorldMapLogic>();
 		CampaignMapUnity campaignMap = Child<CampaignMapUnity>(root, "CampaignMap");
@@ -166,55 +169,39 @@ public class LevelButtonTests
 		TestGame.NoErrors();
 	}
 
-	private static void AddFriend(LevelButtonNew level, FriendButtonUnity prefab, FriendInfo info, bool instant)
+	private static Transform[] Avatars(LevelButtonNew level)
 	{
-		typeof(LevelButtonNew).GetMethod("AddFriend", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(level, new object[] { prefab, info, instant, info == Friends.GetMyInfo() });
-	}
-
-	private static Transform Avatar(LevelButtonNew level, int i)
-	{
-		return level.GetComponentsInChildren<FriendButtonUnity>(true)[i].transform;
+		return System.Array.ConvertAll(level.GetComponentsInChildren<FriendButtonUnity>(true), a => a.transform);
 	}
 
 	[Fact]
-	public void EachFriendHasOneAvatarMovedBetweenLevelsAndStackedInShrinkingPairs()
+	public void TheMapPutsFriendsAfterTheirLastLevelInShrinkingPairsAndMovesThePlayerToTheCurrentLevel()
 	{
-		CampaignMapUnity campaignMap = Map();
-		campaignMap.faceOffset = 10f;
+		Map().faceOffset = 10f;
 		LevelButtonNewNGUI first = Button(Campaign.Forest, 1);
 		LevelButtonNewNGUI second = Button(Campaign.Forest, 2);
-		GameObject prefabObject = new GameObject("FriendButton");
-		FriendButtonUnity prefab = prefabObject.AddComponent<FriendButtonUnity>();
-		prefab.Loading = Child<SpriteRenderer>(prefabObject, "Loading");
-		prefab.PhotoTexture = Child<MeshRenderer>(prefabObject, "Photo");
+		PlayerLoop.Run(1f);
+		Transform me = Assert.Single(Avatars(first));
+		List<FriendInfo> friends = new List<FriendInfo>();
+		foreach (string uid in new[] { "a", "b", "c", "d" })
+		{
+			server.SetLevelScore(uid, "Forest", 1, 100);
+			friends.Add(new FriendInfo { uid = uid });
+		}
+		Friends.UpdateFriends(friends);
+		PlayerLoop.Run(1f);
+		Transform[] avatars = Avatars(second);
+		Assert.Equal(new[] { -0.3f, 0.3f, -0.3f, 0.3f }, System.Array.ConvertAll(avatars, a => a.localPosition.x), (x, y) => System.Math.Abs(x - y) < 0.001f);
+		Assert.Equal(new Vector3(0.3f, 10.65f, 0f), avatars[3].localPosition);
+		Assert.Equal(0.5f * Vector3.one, avatars[3].localScale);
+		ProgressLogic.SetLevelCompletedRaw(Campaign.Forest, 1, 100);
+		Friends.UpdateFriends(friends);
 		PlayerLoop.Frame();
-		FriendInfo a = new FriendInfo { uid = "a" };
-		FriendInfo b = new FriendInfo { uid = "b" };
-		AddFriend(first, prefab, a, true);
-		Assert.Equal(new Vector3(0f, 10f, 0f), Avatar(first, 0).localPosition);
-		AddFriend(first, prefab, b, false);
-		Assert.Equal(new Vector3(0f, 0f, 0f), Avatar(first, 1).localPosition);
-		PlayerLoop.Run(1f);
-		Assert.Equal(new Vector3(-0.6f, 10f, 0f), Avatar(first, 0).localPosition);
-		Assert.Equal(new Vector3(0.6f, 10f, 0f), Avatar(first, 1).localPosition);
-		AddFriend(first, prefab, new FriendInfo { uid = "c" }, false);
-		AddFriend(first, prefab, new FriendInfo { uid = "d" }, false);
-		PlayerLoop.Run(1f);
-		Assert.Equal(new Vector3(0.3f, 10.65f, 0f), Avatar(first, 3).localPosition);
-		Assert.Equal(0.5f * Vector3.one, Avatar(first, 3).localScale);
-		Transform moved = Avatar(first, 0);
-		AddFriend(second, prefab, a, true);
-		Assert.Same(second.transform, moved.parent);
-		Assert.Equal(new Vector3(0f, 10f, 0f), moved.localPosition);
-		Assert.Equal(5, Object.FindObjectsOfType(typeof(FriendButtonUnity)).Length);
-		AddFriend(second, prefab, Friends.GetMyInfo(), false);
-		Assert.Equal(3.5f, Avatar(second, 1).GetComponent<TweenPosition>().duration);
-		Assert.Equal(0.5f, moved.GetComponent<TweenPosition>().duration);
-		PlayerLoop.Run(1f);
-		Assert.Equal(2f / 3f * Vector3.one, Avatar(first, 0).localScale);
-		LevelButtonNew.ClearFriendsOnMap();
-		AddFriend(second, prefab, b, false);
-		Assert.Equal(7, Object.FindObjectsOfType(typeof(FriendButtonUnity)).Length);
+		Assert.Same(second.transform, me.parent);
+		Assert.Empty(Avatars(first));
+		Assert.Equal(3.5f, me.GetComponent<TweenPosition>().duration);
+		PlayerLoop.Run(4f);
+		Assert.Equal(0.4f * Vector3.one, me.localScale);
 		TestGame.NoErrors();
 	}
 }

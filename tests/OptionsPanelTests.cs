@@ -350,20 +350,29 @@ public class OptionsPanelTests
 	}
 
 	[Fact]
-	public void TechnicalHelpListsProgressThenEachFriendsAnswer()
+	public void TechnicalHelpShowsProgressThenEachFriendsAnswerInTurn()
 	{
 		GameServer server = TestGame.Reset();
 		MenuScene.Build();
 		PlayerLoop.Run(1f);
 		server.SetLevelScore("f1", "Forest", 2, 100);
-		Friends.UpdateFriends(new List<FriendInfo> { new FriendInfo { uid = "f1", name = "Ann" } });
+		Friends.UpdateFriends(new List<FriendInfo> { new FriendInfo { uid = "f1", name = "Ann" }, new FriendInfo { uid = "f2", name = "Bob" } });
 		new GameObject("Help").AddComponent<TechnicalHelpButton>().SendMessage("OnClick");
-		UILabel text = Popup<BigConfirmPopup>().Header;
-		Assert.StartsWith("Forest=UNlocked,NotCompleted,Available,Stars=0\r\nDesert=locked,", text.text);
-		Assert.EndsWith("Friends: 1\r\nAnn=f1, \r\nHas unlocker: False\r\n", text.text);
-		PlayerLoop.Frame();
-		Assert.StartsWith("Ann\r\nGot friend info response!", text.text);
-		Assert.EndsWith("next total index = 3", text.text);
+		BigConfirmPopup popup = Popup<BigConfirmPopup>();
+		Popup<SmallItemPopup>().Close();
+		PlayerLoop.Run(1f);
+		Assert.StartsWith("Forest=UNlocked,NotCompleted,Available,Stars=0\r\nDesert=locked,", popup.Header.text);
+		Assert.EndsWith("Friends: 2\r\nAnn=f1, Bob=f2, \r\nHas unlocker: False\r\n", popup.Header.text);
+		popup.Close();
+		PlayerLoop.Run(1f);
+		Assert.StartsWith("Ann\r\nGot friend info response!", popup.Header.text);
+		Assert.EndsWith("next total index = 3", popup.Header.text);
+		popup.Close();
+		PlayerLoop.Run(1f);
+		Assert.StartsWith("Bob\r\nGot friend info response!", popup.Header.text);
+		popup.Close();
+		PlayerLoop.Run(1f);
+		Assert.False(IngamePopup.PopupsShown());
 		TestGame.NoErrors();
 	}
 }

@@ -133,13 +133,14 @@ public class ProgressTests
 	}
 
 	[Fact]
-	public void FriendsScoresComeFromTheirServerAnswer()
+	public void FriendsScoresComeFromTheServersAnswerToTheMap()
 	{
 		GameServer server = Start();
 		server.SetLevelScore("friend-1", "Forest", 2, 450);
 		FriendInfo friend = new FriendInfo { uid = "friend-1" };
+		Friends.UpdateFriends(new List<FriendInfo> { friend });
 		Assert.Empty(ProgressLogic.GetScoreList(friend, Campaign.Forest));
-		friend.GetAdditionalData((response, info) => { }, true, true);
+		new GameObject("WorldMap").AddComponent<WorldMapLogic>();
 		PlayerLoop.Run(0.5f);
 		Assert.Equal(450, ProgressLogic.GetScore(friend, Level(Campaign.Forest, 2)));
 		Assert.Equal(0, ProgressLogic.GetScore(friend, Level(Campaign.Forest, 1)));

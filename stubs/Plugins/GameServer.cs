@@ -15,11 +15,17 @@ public class GameServer
 {
 	public const string DefaultHost = "game-server.example";
 
+	/// <summary>The lives of a user with no save (a new game's).</summary>
+	public const int DefaultLives = 5;
+
 	/// <summary>Every post received, in order: its path (e.g. "auth/device") and JSON body.</summary>
 	public readonly List<(string path, string body)> received = new List<(string path, string body)>();
 
 	/// <summary>Profiles by uid: friends from friend syncs, players' own info under their user id.</summary>
 	public readonly Dictionary<string, JsonObject> profiles = new Dictionary<string, JsonObject>();
+
+	/// <summary>Who has logged in: the uid each login sent and the user id it answered, to that user id.</summary>
+	public readonly Dictionary<string, string> users = new Dictionary<string, string>();
 
 	/// <summary>Saves by the sender's uid (the user id its login answered).</summary>
 	public readonly Dictionary<string, string> saves = new Dictionary<string, string>();
@@ -133,7 +139,7 @@ public class GameServer
 				{
 					string uid = (string)item["uid"];
 					this.profiles[uid] = item.DeepClone().AsObject();
-					friends.Add(new JsonObject { ["uid"] = uid, ["name"] = (string)item["name"], ["lastName"] = (string)item["lastName"], ["photo"] = (string)item["photo"], ["online"] = GameServer.Hash(uid) % 2 == 0 });
+					friends.Add(new JsonObject { ["uid"] = uid, ["name"] = (string)item["name"], ["lastName"] = (string)item["lastName"], ["photo"] = (string)item["photo"], ["online"] = this.users.ContainsKey(uid) });
 				}
 				response["friends"] = friends;
 				break;
@@ -142,8 +148,8 @@ public class GameServer
 				break;
 			case "friends/info":
 				string friendUid = (string)request["uid"];
-				response["online"] = GameServer.Hash(friendUid) % 2 == 0;
-				response["livesAmount"] = Math.Min(5, (int)(GameServer.Hash(friendUid) % 6) + this.gifts.FindAll(g => g.to == friendUid && g.kind == "life").Count);
+				response["online"] = this.users.ContainsKey(friendUid);
+				response["livesAmount"] = Math.Min(GameServer.DefaultLives, this.SavedLives(friendUid) + this.gifts.FindAll(g => g.to == friendUid && g.kind == "life").Count);
 				if ((bool)request["withLevels"])
 				{
 					response["campaigns"] = this.levels.ContainsKey(friendUid) ? this.levels[friendUid].DeepClone() : new JsonObject();
@@ -206,6 +212,8 @@ public class GameServer
 	private void Auth(string userId, string sentUid, JsonObject response)
 	{
 		response["uid"] = userId;
+		this.users[sentUid] = userId;
+		this.users[userId] = userId;
 		response["progress"] = this.saves.ContainsKey(userId) ? this.saves[userId] : null;
 		JsonArray bonuses = new JsonArray();
 		this.GiveBonus(userId, "daily-" + DateTime.UtcNow.ToString("yyyyMMdd"), "Daily", this.dailyBonusRubies, bonuses);
@@ -217,6 +225,24 @@ public class GameServer
 			}
 		}
 		response["bonuses"] = bonuses;
+	}
+
+	/// <summary>
+	/// The lives in the save of the user who logged in with uid, else the default.
+	/// </summary>
+	private int SavedLives(string uid)
+	{
+		string userId;
+		string save;
+		if (this.users.TryGetValue(uid, out userId) && this.saves.TryGetValue(userId, out save) && save != null)
+		{
+			JsonNode lives = JsonNode.Parse(save)["Wealth"]?["LIVES"];
+			if (lives != null)
+			{
+				return (int)lives;
+			}
+		}
+		return GameServer.DefaultLives;
 	}
 
 	private void GiveBonus(string userId, string id, string kind, int rubies, JsonArray bonuses)
