@@ -6,8 +6,8 @@ using UnityEngine;
 /// <summary>
 /// Builds the plainest working view of each popup the game ships, on first request, and reuses it.
 /// Each public field of a component or GameObject type gets a child object named after the field,
-/// and each public parameterless method declared on the popup class a child button of that name,
-/// as the prefab's inspector and button wiring would.
+/// and each public parameterless method declared on the popup class (or a popup class it derives
+/// from) a child button of that name, as the prefab's inspector and button wiring would.
 /// </summary>
 public class PrefabLibrary : MonoBehaviour
 {
@@ -72,9 +72,9 @@ public class PrefabLibrary : MonoBehaviour
 				field.SetValue(popup, PrefabLibrary.AddPart(PrefabLibrary.AddChild(gameObject, field.Name), field.FieldType));
 			}
 		}
-		foreach (MethodInfo method in popupType.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+		foreach (MethodInfo method in popupType.GetMethods(BindingFlags.Instance | BindingFlags.Public))
 		{
-			if (method.GetParameters().Length == 0 && method.ReturnType == typeof(void) && !method.IsSpecialName)
+			if (method.DeclaringType.IsSubclassOf(typeof(IngamePopup)) && method.GetParameters().Length == 0 && method.ReturnType == typeof(void) && !method.IsSpecialName)
 			{
 				UIButton button = (UIButton)PrefabLibrary.AddPart(PrefabLibrary.AddChild(gameObject, method.Name), typeof(UIButton));
 				EventDelegate.Set(button.onClick, (EventDelegate.Callback)Delegate.CreateDelegate(typeof(EventDelegate.Callback), popup, method));

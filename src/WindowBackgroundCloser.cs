@@ -35,6 +35,13 @@ public class WindowBackgroundCloser : MonoBehaviour
 			widget.color = color;
 		}
 		NGUITools.SetActiveSelf(base.gameObject, true);
+		// A hide still fading out must not end by disabling the background shown again.
+		TweenAlpha hide = base.GetComponent<TweenAlpha>();
+		if (hide != null)
+		{
+			hide.onFinished.Clear();
+			hide.enabled = false;
+		}
 		if (fade)
 		{
 			TweenAlpha.Begin(base.gameObject, time, color.a).from = 0f;

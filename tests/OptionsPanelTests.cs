@@ -91,6 +91,11 @@ public class OptionsPanelTests
 		PlayerLoop.Run(0.5f);
 		Assert.False(panel.optionsPanel.activeSelf || On(panel.backgroundFade));
 		Assert.True(blur == null);
+		TestGame.Click("OptionsButton");
+		TestGame.Click("OptionsButton");
+		TestGame.Click("OptionsButton");
+		PlayerLoop.Run(1f);
+		Assert.True(panel.optionsPanel.activeSelf && On(panel.backgroundFade));
 		TestGame.NoErrors();
 	}
 
@@ -309,6 +314,8 @@ public class OptionsPanelTests
 		settings.Close();
 		PlayerLoop.Run(1f);
 		MenuSettingsPopup.ShowPopup();
+		TestGame.Click("ToggleSound");
+		Assert.Equal("Sound: off", menu.soundLabel.text);
 		Drop(typeof(MenuSettingsPopup));
 		ConfigPanel.Sync();
 		Assert.True(On(panel.configButton) && On(menu) && !On(settings));

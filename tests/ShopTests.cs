@@ -168,7 +168,7 @@ public class ShopTests
 		TestGame.Click("RemoveAdsButton");
 		PlayerLoop.Run(1f);
 		VipPopup popup = ShopTests.Popup<VipPopup>();
-		Assert.Equal("Buy for 4.99 rubies", popup.vipButtonLabel.text);
+		Assert.Equal("Buy for 4.99", popup.vipButtonLabel.text);
 		Assert.Equal("VIP: unlimited lives and no ads!", popup.vipTextLabel.text);
 		TestGame.Click("VipButton");
 		PlayerLoop.Run(1f);
