@@ -49,11 +49,11 @@ public class WorldMapLogic : MonoBehaviour
 		this.PlaceFriend(Friends.GetMyInfo(), ProgressLogic.GetCurrentLevelAndCampaign());
 		foreach (FriendInfo friend in this.placedFriends)
 		{
-			friend.GetAdditionalData(this.PlaceFriend, false, true);
+			friend.GetAdditionalData(this.PlaceFriendByAnswer, false, true);
 		}
 	}
 
-	private void PlaceFriend(FriendInfoResponse response, FriendInfo friend)
+	private void PlaceFriendByAnswer(FriendInfoResponse response, FriendInfo friend)
 	{
 		// The answer may come after the map has gone, or without the levels when the request failed.
 		if (this == null || response == null || response.campaigns == null)
