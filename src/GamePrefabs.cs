@@ -19,15 +19,15 @@ public class GamePrefabs : MonoBehaviour
 		GamePrefabs.instance = this;
 		// The prefabs built here are active, so their copies are, but they lie under an inactive
 		// holder and so take no part in the scene.
-		GameObject holder = GamePrefabs.AddChild(base.gameObject, "Prefabs");
+		GameObject holder = PrefabLibrary.AddChild(base.gameObject, "Prefabs");
 		holder.SetActive(false);
 		if (this.tutorialScreen == null)
 		{
-			GameObject prefab = GamePrefabs.AddChild(holder, "TutorialScreen");
-			GameObject border = GamePrefabs.AddChild(prefab, "PanelBorder");
+			GameObject prefab = PrefabLibrary.AddChild(holder, "TutorialScreen");
+			GameObject border = PrefabLibrary.AddChild(prefab, "PanelBorder");
 			border.AddComponent<PanelBorder>();
 			TutorialScreenNGUI screen = prefab.AddComponent<TutorialScreenNGUI>();
-			screen.text = GamePrefabs.AddChild(border, "Text").AddComponent<UILabel>();
+			screen.text = PrefabLibrary.AddChild(border, "Text").AddComponent<UILabel>();
 			screen.topPosition = new Vector2(0f, 300f);
 			screen.bottomPosition = new Vector2(0f, -300f);
 			this.tutorialScreen = screen;
@@ -35,21 +35,14 @@ public class GamePrefabs : MonoBehaviour
 		if (this.friendButton == null)
 		{
 			// The collider takes the taps that open the friend's profile.
-			GameObject prefab = GamePrefabs.AddChild(holder, "FriendButton");
+			GameObject prefab = PrefabLibrary.AddChild(holder, "FriendButton");
 			prefab.AddComponent<BoxCollider>();
 			this.friendButton = prefab.AddComponent<FriendButtonUnity>();
-			this.friendButton.Loading = GamePrefabs.AddChild(prefab, "Loading").AddComponent<SpriteRenderer>();
-			this.friendButton.PhotoTexture = GamePrefabs.AddChild(prefab, "Photo").AddComponent<MeshRenderer>();
-			this.friendButton.onlineObject = GamePrefabs.AddChild(prefab, "Online");
-			this.friendButton.lifeButton = GamePrefabs.AddChild(prefab, "LifeButton");
+			this.friendButton.Loading = PrefabLibrary.AddChild(prefab, "Loading").AddComponent<SpriteRenderer>();
+			this.friendButton.PhotoTexture = PrefabLibrary.AddChild(prefab, "Photo").AddComponent<MeshRenderer>();
+			this.friendButton.onlineObject = PrefabLibrary.AddChild(prefab, "Online");
+			this.friendButton.lifeButton = PrefabLibrary.AddChild(prefab, "LifeButton");
 		}
-	}
-
-	private static GameObject AddChild(GameObject parent, string name)
-	{
-		GameObject child = new GameObject(name);
-		child.transform.parent = parent.transform;
-		return child;
 	}
 
 	private void OnDestroy()

@@ -91,7 +91,7 @@ public class PrefabLibrary : MonoBehaviour
 		return popup;
 	}
 
-	private static GameObject AddChild(GameObject parent, string name)
+	internal static GameObject AddChild(GameObject parent, string name)
 	{
 		GameObject child = new GameObject(name);
 		child.transform.parent = parent.transform;
