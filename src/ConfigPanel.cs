@@ -324,7 +324,7 @@ public class ConfigPanel : MonoBehaviour
 			// angles are 0, 45 and 90, giving (0,205), (145,145) and (205,0).
 			float num2 = 180f / radial.x;
 			float num3 = radial.y * 3.14159274f / 180f;
-			float num4 = (float)num / (float)(list.Count - 1) * (3.14159274f / num2) + num3;
+			float num4 = (float)num / (float)Mathf.Max(1, list.Count - 1) * (3.14159274f / num2) + num3;
 			float x = buttonSize.x * Mathf.Sin(num4);
 			float y = buttonSize.y * Mathf.Cos(num4);
 			item.localPosition = new Vector3(x, y, 0f);

@@ -21,17 +21,24 @@ public class ConfirmPopup : IngamePopup {
 
 	internal System.Action secondButtonAction;
 
+	private float? closeButtonX;
+
 	internal void Init (string headerText, string secondButtonText, System.Action secondButtonAction)
 	{
 		Header.text = headerText;
+		if (closeButtonX == null) {
+			closeButtonX = CloseButton.transform.localPosition.x;
+		}
 
 		// The second button appears only when both its text and its action are given; otherwise it
-		// is hidden and the close button is moved to the horizontal centre.
+		// is hidden and the close button is moved to the horizontal centre, and it goes back to its
+		// own place when the second button shows again.
 		if (string.IsNullOrEmpty(secondButtonText) || secondButtonAction == null) {
 			NGUITools.SetActiveSelf(ConfirmButton.gameObject, false);
 			CloseButton.transform.localPosition = new Vector2(0, CloseButton.transform.localPosition.y);
 		} else {
 			NGUITools.SetActiveSelf(ConfirmButton.gameObject, true);
+			CloseButton.transform.localPosition = new Vector2(closeButtonX.Value, CloseButton.transform.localPosition.y);
 			ConfirmLabel.text = secondButtonText;
 			this.secondButtonAction = secondButtonAction;
 		}

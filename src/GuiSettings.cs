@@ -286,7 +286,7 @@ public class GuiSettings : MonoBehaviour
 		int c = 0;
 		foreach(Vector3 v in verts)
 		{
-			float xn = (v.x - left)/right;
+			float xn = (v.x - left)/(right - left);
 			// sin*cos equals half of sin(2πxn). With deformationValue 10 the offset is 0 at xn 0,
 			// 0.5 and 1, +5 at 0.25 and -5 at 0.75.
 			verts[c] = new Vector3(v.x,v.y + deformationValue*Mathf.Sin(xn*Mathf.PI)*Mathf.Cos(xn*Mathf.PI),v.z);
@@ -299,7 +299,7 @@ public class GuiSettings : MonoBehaviour
 		int c = 0;
 		foreach(Vector3 v in verts)
 		{
-			float xn = (v.x - left)/right;
+			float xn = (v.x - left)/(right - left);
 			// A single arch: no offset at xn 0 or 1, the full deformationValue at xn 0.5.
 			verts[c] = new Vector3(v.x,v.y + deformationValue*Mathf.Sin(xn*Mathf.PI),v.z);
 			++c;
@@ -442,7 +442,7 @@ public class GuiSettings : MonoBehaviour
 		int c = 0;
 		foreach(Vector3 v in verts)
 		{
-			float xn = (v.x - left)/right;
+			float xn = (v.x - left)/(right - left);
 			// At xn 0 a vertex moves dagree to the left, at xn 1 dagree to the right, and at xn
 			// 0.5 dagree up.
 			verts[c] = new Vector3(v.x - dagree*Mathf.Cos(xn*Mathf.PI),v.y + dagree*Mathf.Sin(xn*Mathf.PI),v.z);
@@ -1013,11 +1013,11 @@ public class GuiSettings : MonoBehaviour
 				{
 					return instance.atlasForChildren;
 				}
-				else if (instance.atlasForChildren2.GetSprite(spriteName) != null)
+				else if (instance.atlasForChildren2 != null && instance.atlasForChildren2.GetSprite(spriteName) != null)
 				{
 					return instance.atlasForChildren2;
 				}
-				else if (instance.atlasForChildren3.GetSprite(spriteName) != null)
+				else if (instance.atlasForChildren3 != null && instance.atlasForChildren3.GetSprite(spriteName) != null)
 				{
 					return instance.atlasForChildren3;
 				}

@@ -34,6 +34,7 @@ public class InviteFriendsSimplePopup : IngamePopup
                     popup.onClose = onClose;
                     popup.Init();
                     popup.StartAnimation();
+                    shownBenefits = true;
                 }
                 else
                 {

@@ -54,7 +54,6 @@ public class KakaoPaymentService : ProxyPaymentService
         userData = loginData;
         uid = hash["user_id"].ToString();
         Debug.Log("Uid: " + uid);
-        Auth(uid);
 
         AuthorizationSuccess();
 	}

@@ -10,6 +10,10 @@ public class PaymentSystemFactory
             Debug.Log("Already has payment service: " + service.GetType());
 			return service;
 		}
+		if (service != null)
+		{
+			Object.Destroy(service);
+		}
         Debug.Log("Current partner: " + PartnerSetup.partner);
 		switch (PartnerSetup.partner)
 		{

@@ -132,7 +132,11 @@ public static class ScenesLogic
         {
             async = Application.LoadLevelAsync(sceneIndex);
         }
-        if (async == null) yield break;
+        if (async == null)
+        {
+            loading = false;
+            yield break;
+        }
         // With activation off, Unity holds progress at 0.9 until activation is allowed. The loop
         // therefore waits for 0.9 rather than 1.
         async.allowSceneActivation = false;

@@ -59,6 +59,10 @@ public class TutorialScreen : MonoBehaviour
 		TutorialScreen.CloseTutorialPopup();
 		if (!GamePrefabs.instance.tutorialScreen.HasTutorialKind(tutorialKind))
 		{
+			if (onClose != null)
+			{
+				onClose();
+			}
 			return false;
 		}
 		Debug.Log("Show tutorial popup!");

@@ -167,10 +167,8 @@ public class FriendsTests
 		Assert.True(FriendsTests.Shown<InviteFriendsPopup>());
 		FriendsTests.Close<InviteFriendsPopup>();
 		FriendsTests.Close<InviteFriendsSimplePopup>();
-		PrefabLibrary.shippedPopups.Remove(typeof(InviteFriendsSimplePopup));
 		InviteFriendsSimplePopup.ShowPopup();
-		Assert.True(FriendsTests.Shown<InviteFriendsPopup>());
-		PrefabLibrary.shippedPopups.Add(typeof(InviteFriendsSimplePopup));
+		Assert.True(FriendsTests.Shown<InviteFriendsPopup>() && !FriendsTests.Shown<InviteFriendsSimplePopup>());
 		TestGame.NoErrors();
 		FriendsTests.Start(PartnerKind.PlaystoreAndroid);
 		InviteFriendsSimplePopup.ShowPopup();

@@ -50,6 +50,7 @@ public class GuiSettingsTests
 		Assert.Equal(row, Deform(UILabel.DeformationStyle.None, 10f, 0f, 100f, "", row));
 		Near(new[] { 0f, 5f, 0f, -5f, 0f }, Deform(UILabel.DeformationStyle.Wave, 10f, 0f, 100f, "", row), v => v.y);
 		Near(new[] { 0f, 7.07f, 10f, 7.07f, 0f }, Deform(UILabel.DeformationStyle.Sin, 10f, 0f, 100f, "", row), v => v.y);
+		Near(new[] { 0f, 7.07f, 10f, 7.07f, 0f }, Deform(UILabel.DeformationStyle.Sin, 10f, -50f, 50f, "", row.Select(v => v - new Vector3(50f, 0f)).ToArray()), v => v.y);
 		Near(new[] { 0f, 8.41f }, Deform(UILabel.DeformationStyle.Squeez, 10f, 0f, 100f, "", row), v => v.y);
 		Near(new[] { -10f, 17.93f, 50f, 82.07f, 110f }, Deform(UILabel.DeformationStyle.RadialPlain, 10f, 0f, 100f, "", row), v => v.x);
 		Near(new[] { 0f, 7.07f, 10f, 7.07f, 0f }, Deform(UILabel.DeformationStyle.RadialPlain, 10f, 0f, 100f, "", row), v => v.y);

@@ -214,6 +214,7 @@ public class LevelFlowTests
 		ConfirmPopup.ShowPopup("Two", "Go", () => acted++, () => closed++);
 		Assert.True(confirm.ConfirmButton.gameObject.activeSelf);
 		Assert.Equal("Go", confirm.ConfirmLabel.text);
+		Assert.Equal(new Vector3(100f, -50f, 0f), confirm.CloseButton.transform.localPosition);
 		PlayerLoop.Run(0.5f);
 		Press(confirm.ConfirmButton);
 		PlayerLoop.Run(0.5f);

@@ -73,6 +73,11 @@ public class OptionsPanelTests
 		panel.alignHorizontal = true;
 		ConfigPanel.Sync();
 		Assert.Equal(new Vector3(-307.5f, 820f, 0f), panel.helpButton.transform.localPosition);
+		panel.alignHorizontal = false;
+		Application.isPlaying = false;
+		panel.secondButtonList.Skip(1).ToList().ForEach(t => t.gameObject.SetActive(false));
+		ConfigPanel.Sync();
+		Assert.Equal(new Vector3(0f, 205f, 0f), panel.secondButtonList[0].localPosition);
 		TestGame.NoErrors();
 	}
 

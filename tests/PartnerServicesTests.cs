@@ -63,7 +63,8 @@ public class PartnerServicesTests
 		GameObject go = new GameObject();
 		AbstractPaymentService first = PaymentSystemFactory.CreatePaymentService(go, "u");
 		Assert.Same(first, PaymentSystemFactory.CreatePaymentService(go, "u"));
-		Assert.NotSame(first, PaymentSystemFactory.CreatePaymentService(go, "u", true));
+		AbstractPaymentService second = PaymentSystemFactory.CreatePaymentService(go, "u", true);
+		Assert.True(first == null && second == go.GetComponent<AbstractPaymentService>());
 		PartnerSetup.partner = PartnerKind.Ok;
 		Assert.Contains("Error: Cannot use Ok", Logged(() => Assert.Null(PaymentSystemFactory.CreatePaymentService(new GameObject(), "u"))));
 	}
@@ -157,7 +158,7 @@ public class PartnerServicesTests
 		Assert.Contains(Kakao + "login()", AndroidJavaObject.calls);
 		The.paymentService.gameObject.SendMessage("OnLogin", "{\"user_id\":12345,\"nickname\":\"Kim\",\"profile_image_url\":\"p\"}");
 		PlayerLoop.Run(1f);
-		Assert.All(AuthUids(server).FindAll(uid => uid != null), uid => Assert.Equal("12345", uid));
+		Assert.Equal(new List<string> { "12345" }, AuthUids(server).FindAll(uid => uid != null));
 		Assert.Contains("\"12345\"", PlayerPrefs.GetString("auth_info"));
 		Assert.Contains(Kakao + "receiveFriends()", AndroidJavaObject.calls);
 		Assert.Equal("Kim", (string)server.profiles[Auth.currentAuth.uid]["name"]);

@@ -40,12 +40,13 @@ public class ScenesLogicTests
 		Assert.Equal(Scenes.WorldMap, Loaded());
 		Assert.True(ScenesLogic.IsWorldMapScene());
 		Assert.Equal(Campaign.Desert, ScenesLogic.GetCurrentWorldmapCampaign());
+		ScenesLogic.LoadScene(MainMenuUi.SetProgress, Integration.instance, "Nowhere");
 		ScenesLogic.LoadEditor();
 		Assert.Equal(Scenes.Editor, Loaded());
 		ScenesLogic.LoadMenu();
 		Assert.Equal(Scenes.Menu, Loaded());
 		Assert.True(ScenesLogic.IsMainMenuScene());
-		TestGame.NoErrors("Already loading level 0");
+		TestGame.NoErrors("Already loading level 0", "Scene -1 couldn't be loaded because it has not been added to the build settings.");
 	}
 
 	[Fact]
