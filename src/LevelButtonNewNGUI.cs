@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UItools = NGUITools;
 
 /// <summary>
 /// A campaign map level button. SetLevelIndex picks a state, and SetSprite turns that state into a
@@ -30,42 +29,42 @@ public class LevelButtonNewNGUI : LevelButtonNew
 
     private void DisableStars()
     {
-        UItools.SetActiveSelf(stars.gameObject, false);
+        NGUITools.SetActiveSelf(stars.gameObject, false);
     }
 
     private void EnableStars()
     {
-        UItools.SetActiveSelf(stars.gameObject, true);
+        NGUITools.SetActiveSelf(stars.gameObject, true);
     }
 
     private void DisableCurrentObject()
     {
-        UItools.SetActiveSelf(currentGameObject, false);
+        NGUITools.SetActiveSelf(currentGameObject, false);
     }
 
     private void EnableCurrentObject()
     {
-        UItools.SetActiveSelf(currentGameObject, true);
+        NGUITools.SetActiveSelf(currentGameObject, true);
     }
 
     private void DisableLockedObject()
     {
-        UItools.SetActiveSelf(lockedObject, false);
+        NGUITools.SetActiveSelf(lockedObject, false);
     }
 
     private void EnableLockedObject()
     {
-        UItools.SetActiveSelf(lockedObject, true);
+        NGUITools.SetActiveSelf(lockedObject, true);
     }
 
     private void DisableLabel()
     {
-        UItools.SetActiveSelf(levelLabel.gameObject, false);
+        NGUITools.SetActiveSelf(levelLabel.gameObject, false);
     }
 
     private void EnableLabel()
     {
-        UItools.SetActiveSelf(levelLabel.gameObject, true);
+        NGUITools.SetActiveSelf(levelLabel.gameObject, true);
     }
 
     internal override void SetLevelIndex(int index)
@@ -74,12 +73,12 @@ public class LevelButtonNewNGUI : LevelButtonNew
         // highlight; SetSprite turns on the one that fits.
         if (textureOnActive != null)
         {
-            UItools.SetActiveSelf(textureOnActive, false);
+            NGUITools.SetActiveSelf(textureOnActive, false);
         }
 
         if (textureOnCompleted != null)
         {
-            UItools.SetActiveSelf(textureOnCompleted, false);
+            NGUITools.SetActiveSelf(textureOnCompleted, false);
         }
 
         levelIndex = index;
@@ -139,12 +138,12 @@ public class LevelButtonNewNGUI : LevelButtonNew
         switch (levelSprite)
         {
             case LevelSprite.LevelMapDone:
-                UItools.SetActiveSelf(icon.gameObject, true);
+                NGUITools.SetActiveSelf(icon.gameObject, true);
                 icon.gameObject.SetSpriteName(LevelMapDone);
                 icon.MakePixelPerfect();
                 if (textureOnCompleted != null)
                 {
-                    UItools.SetActiveSelf(textureOnCompleted, true);
+                    NGUITools.SetActiveSelf(textureOnCompleted, true);
                     CampaignMapUnity.GetInstance().SetCollider();
                     CampaignMapUnity.GetInstance().Resize();
                 }
@@ -155,7 +154,7 @@ public class LevelButtonNewNGUI : LevelButtonNew
                 EnableButton();
                 break;
             case LevelSprite.LevelMapCurrent:
-                UItools.SetActiveSelf(icon.gameObject, true);
+                NGUITools.SetActiveSelf(icon.gameObject, true);
                 icon.gameObject.SetSpriteName(LevelMapCurrent);
                 icon.MakePixelPerfect();
                 DisableStars();
@@ -163,7 +162,7 @@ public class LevelButtonNewNGUI : LevelButtonNew
 
                 if (textureOnActive != null)
                 {
-                    UItools.SetActiveSelf(textureOnActive, true);
+                    NGUITools.SetActiveSelf(textureOnActive, true);
                 }
 
                 // The current level becomes the auto-focus target.
@@ -173,12 +172,12 @@ public class LevelButtonNewNGUI : LevelButtonNew
                 EnableButton();
                 break;
             case LevelSprite.LevelMapLocked:
-                UItools.SetActiveSelf(icon.gameObject, true);
+                NGUITools.SetActiveSelf(icon.gameObject, true);
                 icon.gameObject.SetSpriteName(LevelMapLocked);
                 icon.MakePixelPerfect();
                 if (textureOnCompleted != null)
                 {
-                    UItools.SetActiveSelf(textureOnCompleted, true);
+                    NGUITools.SetActiveSelf(textureOnCompleted, true);
                     CampaignMapUnity.GetInstance().SetCollider();
                     CampaignMapUnity.GetInstance().Resize();
                 }
@@ -189,12 +188,12 @@ public class LevelButtonNewNGUI : LevelButtonNew
                 DisableButton();
                 break;
             case LevelSprite.LevelMapRequirements:
-                UItools.SetActiveSelf(icon.gameObject, true);
+                NGUITools.SetActiveSelf(icon.gameObject, true);
                 icon.gameObject.SetSpriteName(LevelMapLocked);
                 icon.MakePixelPerfect();
                 if (textureOnCompleted != null)
                 {
-                    UItools.SetActiveSelf(textureOnCompleted, true);
+                    NGUITools.SetActiveSelf(textureOnCompleted, true);
                     CampaignMapUnity.GetInstance().SetCollider();
                     CampaignMapUnity.GetInstance().Resize();
                 }
@@ -205,7 +204,7 @@ public class LevelButtonNewNGUI : LevelButtonNew
                 EnableButton();
                 break;
             case LevelSprite.Hidden:
-                UItools.SetActiveSelf(icon.gameObject, true);
+                NGUITools.SetActiveSelf(icon.gameObject, true);
                 icon.gameObject.SetSpriteName(LevelMapHidden);
                 icon.MakePixelPerfect();
                 DisableCurrentObject();
@@ -258,10 +257,10 @@ public class LevelButtonNewNGUI : LevelButtonNew
     /// <summary>
     /// Only stores the values and leaves the display unchanged until FlyIn runs.
     /// </summary>
-    public void PreSetCampaignAndLevelIndex(Campaign campaign1, int levelIndex1, int subLevelIndex1)
+    public void PreSetCampaignAndLevelIndex(Campaign newCampaign, int newLevelIndex, int newSubLevelIndex)
     {
-        campaign = campaign1;
-        levelIndex = levelIndex1;
-        subLevelIndex = subLevelIndex1;
+        campaign = newCampaign;
+        levelIndex = newLevelIndex;
+        subLevelIndex = newSubLevelIndex;
     }
 }
