@@ -24,16 +24,16 @@ public class ConfigButton : SimpleButton
 	private void SyncVisibility()
 	{
 		// Visible only while a settings or menu settings popup exists and Auth.CanPlay() holds.
-		bool flag = SettingsPopup.PopupExists();
-		if (!flag)
+		bool visible = SettingsPopup.PopupExists();
+		if (!visible)
 		{
-			flag = MenuSettingsPopup.PopupExists();
+			visible = MenuSettingsPopup.PopupExists();
 		}
-		if (flag)
+		if (visible)
 		{
-			flag = Auth.CanPlay();
+			visible = Auth.CanPlay();
 		}
-		NGUITools.SetActiveSelf(base.gameObject, flag);
+		NGUITools.SetActiveSelf(base.gameObject, visible);
 	}
 
 	internal void Sync()

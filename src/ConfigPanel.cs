@@ -265,31 +265,31 @@ public class ConfigPanel : MonoBehaviour
 	private GameObject GenerateButton(GameObject parent, string spriteName, string goName, List<Transform> list, bool addButtonScript = true)
 	{
 		UIAtlas defaultAtlas = GuiSettings.GetDefaultAtlas(null);
-		GameObject gameObject = new GameObject();
-		gameObject.name = goName;
-		gameObject.transform.parent = parent.transform;
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.transform.localRotation = Quaternion.identity;
-		gameObject.transform.localScale = Vector3.one;
-		gameObject.layer = parent.layer;
+		GameObject button = new GameObject();
+		button.name = goName;
+		button.transform.parent = parent.transform;
+		button.transform.localPosition = Vector3.zero;
+		button.transform.localRotation = Quaternion.identity;
+		button.transform.localScale = Vector3.one;
+		button.layer = parent.layer;
 		// An empty sprite name gives a bare object with no sprite.
 		if (!string.IsNullOrEmpty(spriteName))
 		{
-			UISprite uISprite = gameObject.AddComponent<UISprite>();
-			uISprite.atlas = defaultAtlas;
-			uISprite.spriteName = spriteName;
-			uISprite.autoResizeBoxCollider = true;
-			uISprite.MakePixelPerfect();
+			UISprite sprite = button.AddComponent<UISprite>();
+			sprite.atlas = defaultAtlas;
+			sprite.spriteName = spriteName;
+			sprite.autoResizeBoxCollider = true;
+			sprite.MakePixelPerfect();
 		}
 		if (list != null)
 		{
-			list.Add(gameObject.transform);
+			list.Add(button.transform);
 		}
 		if (addButtonScript)
 		{
-			this.AddButtonScript(gameObject);
+			this.AddButtonScript(button);
 		}
-		return gameObject;
+		return button;
 	}
 
 	private static void AlignButtons(IEnumerable<Transform> buttonList, Vector2 buttonSize, Vector2 radial, bool alignHorizontal, bool alignFromCenter)
@@ -316,43 +316,43 @@ public class ConfigPanel : MonoBehaviour
 
 	private static void AlignRadial(List<Transform> list, Vector2 buttonSize, Vector2 radial)
 	{
-		int num = 0;
+		int index = 0;
 		foreach (Transform item in list)
 		{
 			// radial.x is the arc span and radial.y the start angle, both in degrees. The angle is
 			// measured from +Y toward +X. For radial (90,0), size (205,205) and 3 buttons, the
 			// angles are 0, 45 and 90, giving (0,205), (145,145) and (205,0).
-			float num2 = 180f / radial.x;
-			float num3 = radial.y * 3.14159274f / 180f;
-			float num4 = (float)num / (float)Mathf.Max(1, list.Count - 1) * (3.14159274f / num2) + num3;
-			float x = buttonSize.x * Mathf.Sin(num4);
-			float y = buttonSize.y * Mathf.Cos(num4);
+			float arcsPerHalfTurn = 180f / radial.x;
+			float startAngle = radial.y * Mathf.PI / 180f;
+			float angle = (float)index / Mathf.Max(1, list.Count - 1) * (Mathf.PI / arcsPerHalfTurn) + startAngle;
+			float x = buttonSize.x * Mathf.Sin(angle);
+			float y = buttonSize.y * Mathf.Cos(angle);
 			item.localPosition = new Vector3(x, y, 0f);
-			num++;
+			index++;
 		}
 	}
 
 	private static void AlignHorizontal(List<Transform> list, Vector2 buttonSize, bool fromCenter)
 	{
-		int num = 0;
+		int index = 0;
 		int count = list.Count;
 		foreach (Transform item in list)
 		{
 			// Each button steps by buttonSize. A nonzero y makes a diagonal, and only x is
 			// centred.
-			float num2 = buttonSize.x * (float)num;
-			float num3 = buttonSize.y * (float)num;
+			float x = buttonSize.x * index;
+			float y = buttonSize.y * index;
 			if (fromCenter)
 			{
 				// This shifts by (count-1)/2 widths, so the row centres on 0. Three buttons 110
 				// wide land at -110, 0 and 110.
-				item.localPosition = new Vector3(num2 - (float)(count - 1) / 2f * buttonSize.x, num3, 0f);
+				item.localPosition = new Vector3(x - (count - 1) / 2f * buttonSize.x, y, 0f);
 			}
 			else
 			{
-				item.localPosition = new Vector3(num2, num3, 0f);
+				item.localPosition = new Vector3(x, y, 0f);
 			}
-			num++;
+			index++;
 		}
 	}
 
@@ -397,20 +397,20 @@ public class ConfigPanel : MonoBehaviour
 			CustomLocalization.Check();
 			if (this.optionsButton != null)
 			{
-				EventDelegate.Set(this.optionsButton.onClick, new EventDelegate.Callback(this.ToggleSecondLevel));
+				EventDelegate.Set(this.optionsButton.onClick, this.ToggleSecondLevel);
 			}
 			if (this.optionsPanel != null)
 			{
-				UIPanel component = this.optionsPanel.GetComponent<UIPanel>();
-				if (component != null)
+				UIPanel panel = this.optionsPanel.GetComponent<UIPanel>();
+				if (panel != null)
 				{
 					// The panel starts at alpha 0, so the first show fades in from transparent.
-					component.alpha = 0f;
+					panel.alpha = 0f;
 				}
-				UIWidget component2 = this.optionsPanel.GetComponent<UIWidget>();
-				if (component2 != null)
+				UIWidget widget = this.optionsPanel.GetComponent<UIWidget>();
+				if (widget != null)
 				{
-					component2.alpha = 0f;
+					widget.alpha = 0f;
 				}
 			}
 			if (this.backgroundFade != null)
@@ -472,15 +472,15 @@ public class ConfigPanel : MonoBehaviour
 			if (this.optionsPanel != null)
 			{
 				this.optionsPanel.transform.localScale = Vector3.one * 0.5f;
-				UIPanel component = this.optionsPanel.GetComponent<UIPanel>();
-				if (component != null)
+				UIPanel panel = this.optionsPanel.GetComponent<UIPanel>();
+				if (panel != null)
 				{
-					component.alpha = 0f;
+					panel.alpha = 0f;
 				}
-				UIWidget component2 = this.optionsPanel.GetComponent<UIWidget>();
-				if (component2 != null)
+				UIWidget widget = this.optionsPanel.GetComponent<UIWidget>();
+				if (widget != null)
 				{
-					component2.alpha = 0f;
+					widget.alpha = 0f;
 				}
 				NGUITools.SetActiveSelf(this.optionsPanel.gameObject, false);
 			}
