@@ -25,12 +25,12 @@ public class CustomLanguageButton : SimpleButton
 		}
 		CustomLocalization.Check();
 		this.Sync();
-		LanguageUtils.onLanguageChange += new LanguageUtils.OnLanguageChange(this.SyncLanguage);
+		LanguageUtils.onLanguageChange += this.SyncLanguage;
 	}
 
 	private void OnDestroy()
 	{
-		LanguageUtils.onLanguageChange -= new LanguageUtils.OnLanguageChange(this.SyncLanguage);
+		LanguageUtils.onLanguageChange -= this.SyncLanguage;
 	}
 
 	private void OnClick()
@@ -39,7 +39,7 @@ public class CustomLanguageButton : SimpleButton
 		// directly, without a picker.
 		if (LanguageUtils.GetAllowedLanguagesCount() > 2)
 		{
-			LanguagePickerPopup.ShowPopup(new Action(this.OnLanguageChanged));
+			LanguagePickerPopup.ShowPopup(this.OnLanguageChanged);
 		}
 		else
 		{

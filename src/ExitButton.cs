@@ -20,7 +20,7 @@ public class ExitButton : MonoBehaviour
 			Debug.LogError("No exitButton found!");
 			return;
 		}
-		EventDelegate.Set(this.exitButton.onClick, new EventDelegate.Callback(ExitButton.QuitGame));
+		EventDelegate.Set(this.exitButton.onClick, ExitButton.QuitGame);
 	}
 
 	private void SyncVisibility()

@@ -32,12 +32,12 @@ public class FacebookGroupButton : SimpleButton
 		// Visibility is set on Awake and again on every login state change. OnDestroy
 		// unsubscribes.
 		this.Sync();
-		LoginButtons.onChangeLoginState += new LoginButtons.OnChangeLoginState(this.Sync);
+		LoginButtons.onChangeLoginState += this.Sync;
 	}
 
 	private void OnDestroy()
 	{
-		LoginButtons.onChangeLoginState -= new LoginButtons.OnChangeLoginState(this.Sync);
+		LoginButtons.onChangeLoginState -= this.Sync;
 	}
 
 	private void SyncVisibility()

@@ -419,7 +419,7 @@ public class GuiSettings : MonoBehaviour
 			// 0.018*dr.
 			float nrnd = (randm + text[i/4]/255.0f)*1.997f;
 
-			randm = nrnd - (float)Math.Floor((double)nrnd);
+			randm = nrnd - (float)Math.Floor(nrnd);
 			float cir = (randm*2 - 1 ) *dr;
 			
 			for(int j = 0; j < 4; ++j)
@@ -892,7 +892,7 @@ public class GuiSettings : MonoBehaviour
 	#endregion
 
 
-	public static void SetStartPosition(Transform transform1, MainPanel mainPanelForAnimation = null, Vector3 positionOffset = default(Vector3))
+	public static void SetStartPosition(Transform popupTransform, MainPanel mainPanelForAnimation = null, Vector3 positionOffset = default(Vector3))
 	{
 		// Negated, so a popup starts one root height above, minus positionOffset.
 		Vector3 newPostion = - new Vector3(
@@ -901,7 +901,7 @@ public class GuiSettings : MonoBehaviour
 			0);
 
 		
-		transform1.localPosition = newPostion;
+		popupTransform.localPosition = newPostion;
 	}
 
 
@@ -952,16 +952,16 @@ public class GuiSettings : MonoBehaviour
 		float to_x = x_mov * i;
 		float to_y = y_mov * i;
 		
-		TweenPosition tweenPosition2 = go.GetComponent<TweenPosition>();
+		TweenPosition tweenPosition = go.GetComponent<TweenPosition>();
 		// A running tween is restarted only if its target differs, and it keeps its callbacks. An
 		// idle object moves only if it is not already at the target.
-		if ((bool)tweenPosition2 && tweenPosition2.enabled)
+		if (tweenPosition && tweenPosition.enabled)
 		{
-			if (Math.Abs(tweenPosition2.to.x - to_x) > 0.0001f || Math.Abs(tweenPosition2.to.y - to_y) > 0.0001f)
+			if (Math.Abs(tweenPosition.to.x - to_x) > 0.0001f || Math.Abs(tweenPosition.to.y - to_y) > 0.0001f)
 			{
-				List<EventDelegate> listEvent = tweenPosition2.onFinished;
+				List<EventDelegate> listEvent = tweenPosition.onFinished;
 	
-				Vector3 pos = new Vector3(to_x, to_y, tweenPosition2.to.z);
+				Vector3 pos = new Vector3(to_x, to_y, tweenPosition.to.z);
 				StartPopupMovement(go.gameObject, pos, onAnimationCompleted, listEvent, i);
 			}
 		}

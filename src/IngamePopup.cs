@@ -49,7 +49,7 @@ public class IngamePopup : MonoBehaviour
 	{
 		if (this.CloseButton != null)
 		{
-			EventDelegate.Set(this.CloseButton.onClick, new EventDelegate.Callback(this.Close));
+			EventDelegate.Set(this.CloseButton.onClick, this.Close);
 		}
 		this.ManualAwake();
 	}
@@ -81,7 +81,7 @@ public class IngamePopup : MonoBehaviour
 		}
 		float x = base.transform.localPosition.x;
 		GuiSettings.SetStartPosition(base.transform, null, new Vector3(x, 0f, 0f));
-		GuiSettings.StartPopupMovement(base.gameObject, new Vector3(x, 0f, 0f), new Action(this.AfterStartAnimation), null, 0);
+		GuiSettings.StartPopupMovement(base.gameObject, new Vector3(x, 0f, 0f), this.AfterStartAnimation, null, 0);
 	}
 
 	public void Close()
@@ -110,7 +110,7 @@ public class IngamePopup : MonoBehaviour
 			TweenAlpha.Begin(base.gameObject, GuiSettings.ShowHideTime, 0f).from = 1f;
 		}
 		// The same end point as TutorialScreen.Close: each axis capped at the UI root size.
-		Vector3 endPosition = new Vector3(Mathf.Min(base.transform.localPosition.x + GuiSettings.ShowHidePositionCloseX(), (float)GuiBase.GetUIRootWidth()), Mathf.Min(base.transform.localPosition.y + GuiSettings.ShowHidePositionCloseY(), (float)GuiBase.GetUIRootHeight()), base.transform.localPosition.z);
+		Vector3 endPosition = new Vector3(Mathf.Min(base.transform.localPosition.x + GuiSettings.ShowHidePositionCloseX(), GuiBase.GetUIRootWidth()), Mathf.Min(base.transform.localPosition.y + GuiSettings.ShowHidePositionCloseY(), GuiBase.GetUIRootHeight()), base.transform.localPosition.z);
 		TweenPosition tweenPosition = TweenPosition.Begin(base.gameObject, GuiSettings.ShowHideTime, endPosition);
 		tweenPosition.from = base.transform.localPosition;
 		GuiSettings.SetEaseMethod(tweenPosition, GuiSettings.CloseMethod);

@@ -83,8 +83,7 @@ public class LevelButtonNew : MonoBehaviour
 			return WorldMapLogic.GetInstance().GetLevelButton(campaignLevelIndex, subIndex);
 		}
 		var lb = FindObjectsOfType(typeof(LevelButtonNew)) as LevelButtonNew[];
-		LevelButtonNew lbb = FindButtonByClosestIndex(campaignLevelIndex, subIndex, new List<LevelButtonNew>(lb));
-		return lbb;
+		return FindButtonByClosestIndex(campaignLevelIndex, subIndex, new List<LevelButtonNew>(lb));
     }
 
     /// <summary>
@@ -290,10 +289,10 @@ public class LevelButtonNew : MonoBehaviour
 						transitionTime = 3.5f;
 					}
 
-					float xOffset = ((int)(i / 2)) * pairYoffset;
+					float yOffset = (i / 2) * pairYoffset;
 					int otherOffset = i % 2;
 					
-					Vector2 pos = new Vector2((pairXOffset * otherOffset) - totalXOffset, moveDown + xOffset);
+					Vector2 pos = new Vector2((pairXOffset * otherOffset) - totalXOffset, moveDown + yOffset);
 					if (instant 
 					    && ( friendButton.friendInfo.uid == instantUid || instantUid == String.Empty)
 					    )
@@ -318,7 +317,7 @@ public class LevelButtonNew : MonoBehaviour
 					{
 						TweenPosition tween = TweenPosition.Begin(friendButton.gameObject, transitionTime, pos);
 						tween.method = UITweener.Method.EaseOut; 
-						TweenScale scale = TweenScale.Begin(friendButton.gameObject, 0.5f, scaleFactor*Vector3.one);
+						TweenScale.Begin(friendButton.gameObject, 0.5f, scaleFactor*Vector3.one);
 					}
 					i++;
 				}

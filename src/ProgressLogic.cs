@@ -528,7 +528,7 @@ public static class ProgressLogic
 	{
 		CampaignProgress maxProgress = GetCampaignProgress(campaign);
 		CampaignConfig campaignConfig = CampaignConfig.GetCampaign(campaign);
-		var lastLevel = (LevelConfig)null;
+		LevelConfig lastLevel = null;
 		var lastLevelIndex = campaignConfig.LevelCount - 1;
 		if (lastLevelIndex >= 0 && campaignConfig.Levels.Count > lastLevelIndex)
 		{

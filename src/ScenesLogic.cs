@@ -101,16 +101,16 @@ public static class ScenesLogic
     /// The progress bar is reset to 0 even when the request is refused because a load is already
     /// running.
     /// </summary>
-    public static void LoadScene(Action<float> setProgress, MonoBehaviour gameObject, string sceneName = null, int sceneIndex = -1)
+    public static void LoadScene(Action<float> setProgress, MonoBehaviour behaviour, string sceneName = null, int sceneIndex = -1)
     {
         setProgress(0f);
         if (!loading)
         {
-            if (gameObject == null)
+            if (behaviour == null)
             {
                 Debug.LogError("Run Integration.Init()");
             }
-            gameObject.StartCoroutine(LoadSceneCoroutine(setProgress, sceneName, sceneIndex));
+            behaviour.StartCoroutine(LoadSceneCoroutine(setProgress, sceneName, sceneIndex));
         }
         else
         {

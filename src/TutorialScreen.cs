@@ -84,12 +84,12 @@ public class TutorialScreen : MonoBehaviour
 		}
 	}
 
-	private void SetOffset(UIWidget.Pivot pv)
+	private void SetOffset(UIWidget.Pivot pivot)
 	{
-		Vector2 pivotOffset = NGUIMath.GetPivotOffset(pv);
+		Vector2 pivotOffset = NGUIMath.GetPivotOffset(pivot);
 		// Pivot offset y is 1 for top pivots, 0.5 for centre and 0 for bottom. Only top pivots (1
 		// > 0.5) use topPosition.
-		float y = ((Vector3)pivotOffset).y;
+		float y = pivotOffset.y;
 		Transform panelBorderTransform = base.transform.GetComponentInChildren<PanelBorder>().transform;
 		if (y > 0.5f)
 		{
@@ -129,13 +129,13 @@ public class TutorialScreen : MonoBehaviour
 			this.popupInHidingProcess = true;
 			if (GuiSettings.AlphaAnimationsPopups())
 			{
-				TweenAlpha tweenAlpha = TweenAlpha.Begin(base.gameObject, 0.3f, 0f);
+				TweenAlpha tweenAlpha = TweenAlpha.Begin(base.gameObject, GuiSettings.ShowHideTime, 0f);
 				tweenAlpha.from = 1f;
 			}
 			// Each axis is capped at the UI root size. With x 200, close offset 1000 and root
 			// width 1024, the end x is 1024.
-			Vector3 endPosition = new Vector3(Mathf.Min(base.transform.localPosition.x + GuiSettings.ShowHidePositionCloseX(), (float)GuiBase.GetUIRootWidth()), Mathf.Min(base.transform.localPosition.y + GuiSettings.ShowHidePositionCloseY(), (float)GuiBase.GetUIRootHeight()), base.transform.localPosition.z);
-			TweenPosition tweenPosition = TweenPosition.Begin(base.gameObject, 0.3f, endPosition);
+			Vector3 endPosition = new Vector3(Mathf.Min(base.transform.localPosition.x + GuiSettings.ShowHidePositionCloseX(), GuiBase.GetUIRootWidth()), Mathf.Min(base.transform.localPosition.y + GuiSettings.ShowHidePositionCloseY(), GuiBase.GetUIRootHeight()), base.transform.localPosition.z);
+			TweenPosition tweenPosition = TweenPosition.Begin(base.gameObject, GuiSettings.ShowHideTime, endPosition);
 			tweenPosition.from = base.transform.localPosition;
 			GuiSettings.SetEaseMethod(tweenPosition, UITweener.Method.BubblingOut);
 			EventDelegate.Set(tweenPosition.onFinished, delegate

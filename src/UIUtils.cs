@@ -19,7 +19,7 @@ public class UIUtils : MonoBehaviour
 		if (UIUtils.localizedLabels == null)
 		{
 			UIUtils.localizedLabels = new Dictionary<UILabel, string>();
-			LanguageUtils.onLanguageChange += new LanguageUtils.OnLanguageChange(UIUtils.Relocalize);
+			LanguageUtils.onLanguageChange += UIUtils.Relocalize;
 		}
 		UIUtils.localizedLabels[label] = key;
 		label.text = Localization.Get(key);
@@ -52,7 +52,7 @@ public class UIUtils : MonoBehaviour
 
 	private IEnumerator RunLater(Action action, int milliseconds)
 	{
-		yield return new WaitForSeconds((float)milliseconds / 1000f);
+		yield return new WaitForSeconds(milliseconds / 1000f);
 		UnityEngine.Object.Destroy(base.gameObject);
 		action();
 	}
@@ -84,11 +84,11 @@ public class UIUtils : MonoBehaviour
 	/// </summary>
 	public static float GetCameraWidth()
 	{
-		return Camera.main.ScreenToWorldPoint(new Vector3((float)Screen.width, 0f, 0f)).x - Camera.main.ScreenToWorldPoint(Vector3.zero).x;
+		return Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0f, 0f)).x - Camera.main.ScreenToWorldPoint(Vector3.zero).x;
 	}
 
 	public static float GetCameraHeight()
 	{
-		return Camera.main.ScreenToWorldPoint(new Vector3(0f, (float)Screen.height, 0f)).y - Camera.main.ScreenToWorldPoint(Vector3.zero).y;
+		return Camera.main.ScreenToWorldPoint(new Vector3(0f, Screen.height, 0f)).y - Camera.main.ScreenToWorldPoint(Vector3.zero).y;
 	}
 }

@@ -20,7 +20,7 @@ public class WindowBackgroundCloser : MonoBehaviour
 	public void SlowHide(float time)
 	{
 		TweenAlpha tweenAlpha = TweenAlpha.Begin(base.gameObject, time, 0f);
-		EventDelegate.Set(tweenAlpha.onFinished, new EventDelegate.Callback(this.Disable), true);
+		EventDelegate.Set(tweenAlpha.onFinished, this.Disable, true);
 	}
 
 	/// <summary>
